@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Miveno.Ads.Implementations.Adfurikun
+{
+    public class BannerAd : IBannerAd
+    {
+        private int index;
+        /// <summary>
+        /// This is shared by all instances: one registration per app id and position, keyed e.g. as
+        /// the id followed by "BOTTOM".
+        /// </summary>
+        private static Dictionary<string, int> indexes;
+
+        public BannerAd(AdDef def, BannerSize size, AdPosition pos)
+        {
+            // Only 320x50 is supported. An index of -1 marks an unusable banner and makes Show,
+            // Hide and the finalizer do nothing.
+            if (size != BannerSize.SIZE_320x50)
+            {
+                Debug.LogWarning("Adfurikun does not support size:" + size.ToString());
+                index = -1;
+                return;
+            }
+
+            AdfurikunBannerAd ad = new AdfurikunBannerAd();
+            // The same id is used on both platforms.
+            ad.androidAppID = ad.iPhoneAppID = def.AdId1;
+
+            switch (pos)
+            {
+                case AdPosition.Bottom: ad.position = AdfurikunBannerAd.Position.BOTTOM; break;
+                case AdPosition.Top: ad.position = AdfurikunBannerAd.Position.TOP; break;
+                default:
+                    Debug.LogWarning("Adfurikun does not pos size:" + pos.ToString());
+                    index = -1;
+                    return;
+            }
+
+            index = GetOrCreateIndexForAd(ad);
+        }
+
+        private static int GetOrCreateIndexForAd(AdfurikunBannerAd ad)
+        {
+            if (indexes == null)
+                indexes = new Dictionary<string, int>();
+
+            var name = ad.iPhoneAppID + ad.position.ToString();
+
+            // Registration happens once per key. Later banners with the same id and position reuse
+            // the index, so hiding one hides all that share it.
+            if(!indexes.ContainsKey(name))
+                indexes.Add(name,UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.RegisterBannerAd(ad, AdfurikunUtility.TestMode.TEST));
+
+            return indexes[name];
+        }
+
+        /// <summary>
+        /// This runs whenever the garbage collector finalizes the instance, and it hides the shared
+        /// index too.
+        /// </summary>
+        ~BannerAd()
+        {
+            if (index == -1) return;
+            Hide();
+        }
+
+        public void Show()
+        {
+            if (index == -1) return;
+            UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.showBannerAd(index);
+        }
+
+        public void Hide()
+        {
+            if (index == -1) return;
+            UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.hideBannerAd(index);
+        }
+    }
+}

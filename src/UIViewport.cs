@@ -1,0 +1,42 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Camera))]
+[ExecuteInEditMode]
+[AddComponentMenu("NGUI/UI/Viewport Camera")]
+public class UIViewport : MonoBehaviour
+{
+	public Camera sourceCamera;
+	public Transform topLeft;
+	public Transform bottomRight;
+	public float fullSize = 1f;
+	
+	private Camera mCam;
+	
+	void Start ()
+	{
+		mCam = camera;
+		if (sourceCamera == null)
+			sourceCamera = Camera.main;
+	}
+	
+	void LateUpdate ()
+	{
+		if (topLeft != null && bottomRight != null)
+		{
+			Vector3 tl = sourceCamera.WorldToScreenPoint(topLeft.position);
+			Vector3 br = sourceCamera.WorldToScreenPoint(bottomRight.position);
+			
+			// Screen y grows upward, so the rect's origin takes br.y. E.g. tl=(100,700),
+			// br=(500,300) on a 1000x1000 screen gives the rect (0.1,0.3,0.4,0.4).
+			Rect rect = new Rect(tl.x / Screen.width, br.y / Screen.height,
+				(br.x - tl.x) / Screen.width, (tl.y - br.y) / Screen.height);
+			
+			// The orthographic size shrinks with the share of screen height, so the view keeps the
+			// same scale.
+			float size = fullSize * rect.height;
+			
+			if (rect != mCam.rect) mCam.rect = rect;
+			if (mCam.orthographicSize != size) mCam.orthographicSize = size;
+		}
+	}
+}
