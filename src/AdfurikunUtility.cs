@@ -36,7 +36,7 @@ public class AdfurikunUtility : SingletonMonoBehaviour<AdfurikunUtility>
 
 	public void Awake()
 	{
-		this.api = new AdfurikunPluginAndroid();
+		this.api = Application.platform == RuntimePlatform.Android ? (IAdfurikunAPI)new AdfurikunPluginAndroid() : new AdfurikunPluginDummy();
 
 		// Kept across scene loads so the API and any pending source objects outlive the scene that
 		// showed the ad.

@@ -155,4 +155,12 @@ public static class DebuClickerDictionaryExtensions {
 		bool c = false;
 		return dict.SetDefaultDictionary( key, ref c );
 	}
+
+	/// <summary>
+	/// The value under key, or defaultValue's result where the key is absent (not stored).
+	/// </summary>
+	public static V GetValueOrDefault<K, V>(this IDictionary<K, V> dict, K key, Func<V> defaultValue){
+		V value;
+		return dict.TryGetValue( key, out value ) ? value : defaultValue();
+	}
 }

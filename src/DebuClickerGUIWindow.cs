@@ -152,7 +152,7 @@ public class DebuClickerGUIWindow : MonoBehaviour
                 new LabelField("最高到達カロリー", () =>
                         BigIntegerFormatter.FormatToString(services.GetService<KcalData>().highestKcal) + " kcal"),
                 new LabelField("食事回数", () => services.GetService<StatsData>().eatingCount.ToString()),
-                new LabelField("食事の総生産カロリー", () => services.GetService<StatsData>().eatingCount.ToString()),
+                new LabelField("食事の総生産カロリー", () => BigIntegerFormatter.FormatToString(services.GetService<StatsData>().totalEatingProduction) + " kcal"),
             }
         };
     }

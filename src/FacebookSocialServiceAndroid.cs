@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityUtility;
 
 /// <summary>
 /// Runs one post at a time: onFinish holds the caller's callback, onAuthFinish the post to run once

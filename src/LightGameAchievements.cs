@@ -33,7 +33,7 @@ public static class LightGameAchievements
 
 	#region Initialization
 
-	public static void Initialize (IEnumerable<LightGameAchievementBase> achievements)
+	public static void Initialize (params LightGameAchievementBase[] achievements)
 	{
 		// The copy keeps later changes to the caller's collection out of the registry.
 		allAchievements = new List<LightGameAchievementBase> (achievements);

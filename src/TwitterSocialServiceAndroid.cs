@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using UnityUtility;
 
 public class TwitterSocialServiceAndroid : ISocialService, ISocialServiceWithImageSupport
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityUtility;
+using Miveno.GoogleAds;
 
 namespace LightGameFramework.IMobileAds
 {

@@ -20,6 +20,18 @@ namespace Miveno.Ads
             return null;
         }
 
+        public static IBannerAd CreateBannerWithCoords(AdDef def, BannerSize size, float x, float y)
+        {
+            switch (def.NetworkType)
+            {
+                case AdNetworks.None: return new EmptyBannerAd(def, size, AdPosition.Top);
+                case AdNetworks.GoogleAds: return new GoogleAdsBanner(def, size, x, y);
+            }
+
+            // Only Google's banner view can be placed at coordinates; other networks give null.
+            return null;
+        }
+
         public static IInterstitialAd CreateInterstital(AdDef def, bool showAutomatically, bool loadAutomatically = false)
         {
             IInterstitialAd ad;

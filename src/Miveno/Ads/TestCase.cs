@@ -1,7 +1,6 @@
 using GoogleMobileAds.Api;
 using Miveno.GoogleAds;
 using UnityEngine;
-using UnityEngine.Advertisements;
 
 namespace Miveno.Ads
 {

@@ -8,11 +8,18 @@ namespace Miveno.Ads.Implementations
     {
         BannerView view;
 
-        public GoogleAdsBanner(AdDef def, BannerSize size, AdPosition pos)
+        // The direct cast relies on AdPosition values matching GoogleMobileAds.Api.AdPosition
+        // one for one.
+        public GoogleAdsBanner(AdDef def, BannerSize size, AdPosition pos) : this(def, size, s => new BannerView(def.AdId1, s, (GoogleMobileAds.Api.AdPosition)pos))
         {
-            // The direct cast relies on AdPosition values matching GoogleMobileAds.Api.AdPosition
-            // one for one.
-            var googleGravity = (GoogleMobileAds.Api.AdPosition)pos;
+        }
+
+        public GoogleAdsBanner(AdDef def, BannerSize size, float x, float y) : this(def, size, s => new BannerView(def.AdId1, s, (int)x, (int)y))
+        {
+        }
+
+        GoogleAdsBanner(AdDef def, BannerSize size, System.Func<GoogleMobileAds.Api.AdSize, BannerView> create)
+        {
             GoogleMobileAds.Api.AdSize googleSize = GoogleMobileAds.Api.AdSize.Banner; //This is the default
             // For an unsupported size, view stays null, and Show, Hide and the finalizer then do
             // nothing.
@@ -21,7 +28,7 @@ namespace Miveno.Ads.Implementations
                 Debug.LogWarning("Size not supported on googleads");
                 return;
             }
-            view = new BannerView(def.AdId1, googleSize, googleGravity);
+            view = create(googleSize);
             // Loading starts as soon as the banner is created, before any Show call.
             AdRequest request = GoogleAdsControllerCommon.CreateAdRequest();
             view.LoadAd(request);

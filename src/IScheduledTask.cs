@@ -1,0 +1,7 @@
+/// <summary>
+/// An action waiting in a Scheduler.
+/// </summary>
+public interface IScheduledTask
+{
+	void Cancel();
+}
