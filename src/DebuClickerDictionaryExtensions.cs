@@ -157,10 +157,11 @@ public static class DebuClickerDictionaryExtensions {
 	}
 
 	/// <summary>
-	/// The value under key, or defaultValue's result where the key is absent (not stored).
+	/// The value under key, or defaultValue's result where the key or the whole dictionary is absent
+	/// (not stored).
 	/// </summary>
 	public static V GetValueOrDefault<K, V>(this IDictionary<K, V> dict, K key, Func<V> defaultValue){
 		V value;
-		return dict.TryGetValue( key, out value ) ? value : defaultValue();
+		return dict != null && dict.TryGetValue( key, out value ) ? value : defaultValue();
 	}
 }

@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh world for each test (its own persistentDataPath, the server stand-in behind the web hosts and
+/// the game server), and typed commands run as the example runs them.
+/// </summary>
+public static class World
+{
+	public static readonly StringWriter serverLog = new StringWriter();
+	static IDisposable server;
+
+	/// <summary>Settings as the environment gives them, then EngineHost.NewScene().</summary>
+	public static void New(string platform = "Android")
+	{
+		if (server == null)
+		{
+			int http = FreePort(), tcp = FreePort();
+			server = StubServer.Start(http, tcp, TextWriter.Synchronized(serverLog));
+			Environment.SetEnvironmentVariable("UNITY_WWW_HOSTS", "api.example=127.0.0.1:" + http + " adcontroller.example=127.0.0.1:" + http);
+			Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + tcp);
+		}
+		Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		EngineHost.NewScene();
+		Localization.language = "English";
+	}
+
+	/// <summary>Runs typed commands; returns what they and the game printed.</summary>
+	public static string Run(params string[] commands)
+	{
+		var output = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			foreach (var c in commands)
+				Commands.Execute(c, output);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
+	static int FreePort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+}
