@@ -51,6 +51,7 @@ public class LightGameRankingDataManager : MonoBehaviour
 		if (score > localUser.score)
 		{
 			localUser.score = score;
+			SaveLocalUserData();
 		}
 
 		// Every submission is appended, carrying the best score so far rather than the submitted
