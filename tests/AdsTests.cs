@@ -22,7 +22,7 @@ public class AdsTests
 {
 	static string Build(string type, params string[] fields)
 	{
-		return Out.Of(() => ComponentScene.Build(type, Out.Fields(fields))) + World.Run("frames 1");
+		return World.Log(() => ComponentScene.Build(type, Out.Fields(fields))) + World.Run("frames 1");
 	}
 
 	[Fact]
@@ -67,12 +67,11 @@ public class AdsTests
 	public void A2_BannersAndInterstitialsOfEachNetwork()
 	{
 		World.New();
-		Out.ClearStatics();
 		GameObject google = null;
-		var log = Out.Of(() => google = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "Banner")));
+		var log = World.Log(() => google = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "Banner")));
 		Assert.Contains("GoogleMobileAds: banner ca-app-pub-0000000000000000/1000000001 320x50 at Bottom", log);
 		Assert.Contains("GoogleMobileAds: show banner ca-app-pub-0000000000000000/1000000001", log);
-		Assert.Contains("GoogleMobileAds: hide banner ca-app-pub-0000000000000000/1000000001", Out.Of(() => google.SetActive(false)));
+		Assert.Contains("GoogleMobileAds: hide banner ca-app-pub-0000000000000000/1000000001", World.Log(() => google.SetActive(false)));
 		log = Build("AdBannerWithCoords", "adName", "Banner", "x", "10", "y", "20");
 		Assert.Contains("320x50 at 10,20", log);
 		Assert.Contains("GoogleMobileAds: show banner", log);
@@ -81,12 +80,12 @@ public class AdsTests
 		Assert.Contains("AdfurikunController.addBannerAd(android.app.Activity, test-adfurikun-banner-0001, 1, 0, False)", log);
 		Assert.Contains("AdfurikunController.showBannerAd(android.app.Activity, 0)", log);
 		GameObject nend = null;
-		log = Out.Of(() => nend = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "BannerNend")));
+		log = World.Log(() => nend = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "BannerNend")));
 		Assert.Contains(":test-nend-api-key-0002:100002:true:0:40:0:0:0:0)", log);
 		Assert.Contains("NendPlugin._ShowBanner(NendListener", log);
-		Assert.Contains("NendPlugin._HideBanner(NendListener", Out.Of(() => nend.SetActive(false)));
+		Assert.Contains("NendPlugin._HideBanner(NendListener", World.Log(() => nend.SetActive(false)));
 		GameObject none = null;
-		Assert.Equal("", Out.Of(() => none = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "NoAd"))));
+		Assert.Equal("", World.Log(() => none = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "NoAd"))));
 		Assert.IsType<EmptyBannerAd>(none.GetComponent<AdBannerWithGravity>().Ad);
 	}
 
@@ -94,7 +93,6 @@ public class AdsTests
 	public void A2_AdFactoryPerNetwork()
 	{
 		World.New();
-		Out.ClearStatics();
 		Func<AdNetworks, string, string, AdDef> def = (n, id1, id2) => new AdDef { NetworkType = n, AdId1 = id1, AdId2 = id2 };
 		Assert.Null(AdFactory.CreateBannerWithCoords(def(AdNetworks.Nend, "k", "s"), BannerSize.SIZE_320x50, 0, 0));
 		Assert.Null(AdFactory.CreateBannerWithCoords(def(AdNetworks.Adfurikun, "a", ""), BannerSize.SIZE_320x50, 0, 0));
@@ -106,7 +104,7 @@ public class AdsTests
 		inters.StartLoading(def(AdNetworks.Nend, "k", "s"));
 		Assert.IsType<EmptyInterstitialAd>(inters);
 		Assert.Equal(new[] { "open", "close" }, opened);
-		var log = Out.Of(() =>
+		var log = World.Log(() =>
 		{
 			AdFactory.CreateBannerWithGravity(def(AdNetworks.Nend, "k", ""), BannerSize.SIZE_320x50, AdPosition.Top).Show();
 			AdFactory.CreateBannerWithGravity(def(AdNetworks.Nend, "k", "s"), BannerSize.SMART_BANNER, AdPosition.Top).Show();
@@ -133,17 +131,16 @@ public class AdsTests
 	public void A3_GoogleAdsBySettingsIndex()
 	{
 		World.New();
-		Out.ClearStatics();
 		GameObject banner = null;
-		var log = Out.Of(() => banner = ComponentScene.Build("GoogleAdsBannerAd", Out.Fields("adIndex", "1"))) + World.Run("frames 1");
+		var log = World.Log(() => banner = ComponentScene.Build("GoogleAdsBannerAd", Out.Fields("adIndex", "1"))) + World.Run("frames 1");
 		Assert.Contains("GoogleMobileAds: banner ca-app-pub-0000000000000000/3000000003 SmartBanner at Top", log);
 		Assert.Equal(1, Out.Count(log, "GoogleMobileAds: show banner ca-app-pub-0000000000000000/3000000003"));
-		Assert.Contains("hide banner ca-app-pub-0000000000000000/3000000003", Out.Of(() => banner.SetActive(false)));
-		Assert.Contains("show banner ca-app-pub-0000000000000000/3000000003", Out.Of(() => banner.SetActive(true)));
+		Assert.Contains("hide banner ca-app-pub-0000000000000000/3000000003", World.Log(() => banner.SetActive(false)));
+		Assert.Contains("show banner ca-app-pub-0000000000000000/3000000003", World.Log(() => banner.SetActive(true)));
 		var second = Build("GoogleAdsBannerAd", "adIndex", "1");
 		Assert.DoesNotContain("GoogleMobileAds: banner", second);
 		GameObject go = null;
-		log = Out.Of(() => go = ComponentScene.Build("GoogleAdsInterstitialAd", Out.Fields("adIndex", "0")));
+		log = World.Log(() => go = ComponentScene.Build("GoogleAdsInterstitialAd", Out.Fields("adIndex", "0")));
 		int finished = 0, shown = 0;
 		var ad = go.GetComponent<GoogleAdsInterstitialAd>();
 		ad.OnInterstitialFinished += (s, e) => finished++;
@@ -168,33 +165,31 @@ public class AdsTests
 	public void A3_InterstitialCachingAndFailure()
 	{
 		World.New();
-		Out.ClearStatics();
-		var log = Out.Of(() => Assert.Equal(1, Finished("GoogleAdsInterstitialAd", "adIndex", "0", "skipIfNotLoaded", "true")));
+		var log = World.Log(() => Assert.Equal(1, Finished("GoogleAdsInterstitialAd", "adIndex", "0", "skipIfNotLoaded", "true")));
 		Assert.Contains("Interstitial not ready and settings say don't wait", log);
-		log = Out.Of(() => Assert.Equal(1, Finished("GoogleAdsInterstitialAd", "adIndex", "5")));
+		log = World.Log(() => Assert.Equal(1, Finished("GoogleAdsInterstitialAd", "adIndex", "5")));
 		Assert.Contains("[Error] There was an error creating interstitial view for index:5", log);
-		log = Out.Of(() => Assert.Equal(1, Finished("GoogleAdsInterstitialAdWithProbability", "adIndex", "1", "chanceToDisplay", "0")));
+		log = World.Log(() => Assert.Equal(1, Finished("GoogleAdsInterstitialAdWithProbability", "adIndex", "1", "chanceToDisplay", "0")));
 		Assert.Contains("Told to skip Interstitial by child class", log);
 		Assert.DoesNotContain("show interstitial", log);
 		var loaded = GoogleAdsControllerInterstitial.GetInterstitialForIndex(0);
 		Assert.True(loaded.IsLoaded());
-		log = Out.Of(() => ((IAdListener)loaded.RawAd).FireAdFailedToLoad("no fill")) + World.Run("frames 1");
+		log = World.Log(() => ((IAdListener)loaded.RawAd).FireAdFailedToLoad("no fill")) + World.Run("frames 1");
 		Assert.Contains("destroy interstitial ca-app-pub-0000000000000000/4000000001", log);
 		Assert.DoesNotContain("load interstitial", log);
 		Assert.NotSame(loaded, GoogleAdsControllerInterstitial.GetInterstitialForIndex(0));
 		var other = GoogleAdsControllerInterstitial.GetInterstitialForIndex(1);
 		World.Run("frames 2");
-		log = Out.Of(other.Show) + World.Run("frames 3");
+		log = World.Log(other.Show) + World.Run("frames 3");
 		Assert.Contains("destroy interstitial ca-app-pub-0000000000000000/4000000002", log);
 		Assert.DoesNotContain("load interstitial", log);
-		Assert.Contains("load interstitial ca-app-pub-0000000000000000/4000000002", Out.Of(() => Assert.NotSame(other, GoogleAdsControllerInterstitial.GetInterstitialForIndex(1))));
+		Assert.Contains("load interstitial ca-app-pub-0000000000000000/4000000002", World.Log(() => Assert.NotSame(other, GoogleAdsControllerInterstitial.GetInterstitialForIndex(1))));
 	}
 
 	[Fact]
 	public void A4_AdfurikunAdsRegisteredPlacedAndAnswered()
 	{
 		World.New();
-		Out.ClearStatics();
 		var log = Build("AdfurikunUtility", "bannerAd", "[{\"androidAppID\":\"banner-1\",\"position\":\"BOTTOM\",\"visible\":true}]");
 		Assert.Contains("AdfurikunController.addBannerAd(android.app.Activity, banner-1, 1, 0, True)", log);
 		Assert.Contains("AdfurikunController.adfurikunInitialize(android.app.Activity, 0)", log);
@@ -216,7 +211,6 @@ public class AdsTests
 	public void A4_AdfurikunResultsForwardedToTheAsker()
 	{
 		World.New();
-		Out.ClearStatics();
 		var utility = AdfurikunUtility.SharedInstance;
 		var messages = new List<string>();
 		utility.OnInterstitailMessage += (m, i) => messages.Add(m + " " + i);
@@ -259,12 +253,12 @@ public class AdsTests
 	{
 		World.New();
 		GameObject go = null;
-		var log = Out.Of(() => go = ComponentScene.Build("MicrosoftAdBanner", Out.Fields("position", "Bottom")));
+		var log = World.Log(() => go = ComponentScene.Build("MicrosoftAdBanner", Out.Fields("position", "Bottom")));
 		Assert.Contains("MicrosoftAd: test_client/Image320_50 320x50 at Bottom", log);
 		Assert.Contains("MicrosoftAd: show Image320_50", log);
 		Assert.DoesNotContain("served on Windows Store players only", log);
 		Assert.Contains("[Log] MicrosoftAd: ads are served on Windows Store players only, not on Android", World.Run("frames 1"));
-		Assert.Contains("MicrosoftAd: hide Image320_50", Out.Of(() => go.SetActive(false)));
+		Assert.Contains("MicrosoftAd: hide Image320_50", World.Log(() => go.SetActive(false)));
 		UnityEngine.Object.Destroy(go);
 		Assert.Contains("MicrosoftAd: destroy Image320_50", World.Run("frames 1"));
 		World.New("WSAPlayerX86");
@@ -279,7 +273,6 @@ public class AdsTests
 	public void A6_AdTestScenes(string scene, string commands, string expected)
 	{
 		World.New();
-		Out.ClearStatics();
 		var log = Build(scene) + World.Run(commands.Split(';'));
 		int at = 0;
 		foreach (var part in expected.Split('|'))

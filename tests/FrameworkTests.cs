@@ -12,31 +12,11 @@ using Xunit;
 /// <summary>What the game printed while an action ran, and the app's process-wide caches emptied as at a new app start.</summary>
 static class Out
 {
-	public static string Of(Action action)
-	{
-		var w = new System.IO.StringWriter();
-		var console = Console.Out;
-		Console.SetOut(w);
-		try { action(); } finally { Console.SetOut(console); }
-		return w.ToString();
-	}
-
 	public static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
 
 	public static object Field(object target, string name)
 	{
 		return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-	}
-
-	public static void ClearStatics()
-	{
-		var all = BindingFlags.Static | BindingFlags.NonPublic;
-		typeof(ReviewRequestWindow).GetField("open", all).SetValue(null, false);
-		foreach (var f in new[] { typeof(Miveno.GoogleAds.GoogleAdsControllerInterstitial).GetField("interstitialViews", all),
-			typeof(Miveno.GoogleAds.GoogleAdsControllerBanner).GetField("bannerViews", all), typeof(AdfurikunIconBase).GetField("idToIndex", all) })
-			((IDictionary)f.GetValue(null)).Clear();
-		typeof(Miveno.Ads.Implementations.Adfurikun.BannerAd).GetField("indexes", all).SetValue(null, null);
-		typeof(Miveno.Ads.Implementations.Adfurikun.InterstitialAd).GetField("indexes", all).SetValue(null, null);
 	}
 
 	public static Dictionary<string, string> Fields(params string[] nameValue)
@@ -141,7 +121,7 @@ public class FrameworkTests
 	public void F3_AchievementsSelfTestPasses()
 	{
 		World.New();
-		var log = Out.Of(() => ComponentScene.Build("LightGameAchievementsTest", Out.Fields()));
+		var log = World.Log(() => ComponentScene.Build("LightGameAchievementsTest", Out.Fields()));
 		Assert.Contains("[Log] SUCCESS: All tests passed.", log);
 		Assert.DoesNotContain("FAILED", log);
 	}
@@ -164,14 +144,14 @@ public class FrameworkTests
 	{
 		World.New();
 		var results = new List<bool>();
-		var log = Out.Of(() =>
+		var log = World.Log(() =>
 		{
 			LeaderboardsAndAchievements.UnlockAchievement("a", results.Add);
 			LeaderboardsAndAchievements.ReportScore(5, "b", results.Add);
 		});
 		Assert.Equal(new[] { false, false }, results);
 		Assert.DoesNotContain("Social.Report", log);
-		log = Out.Of(() =>
+		log = World.Log(() =>
 		{
 			LeaderboardsAndAchievements.Authenticate(results.Add);
 			LeaderboardsAndAchievements.UnlockAchievement("a", results.Add);
@@ -282,7 +262,6 @@ public class FrameworkTests
 	public void F7_RatePopupAfterTheSecondResult()
 	{
 		World.New();
-		Out.ClearStatics();
 		FrameworkScene.Build();
 		Assert.DoesNotContain("AndroidRateUsPopUp", World.Run("frames 1", "wait 6") + Play(1));
 		Assert.Contains("[Log] AndroidRateUsPopUp: Rate this game / If you enjoy the game, please leave a review. [Rate now] [Later] [No thanks]",
@@ -309,7 +288,6 @@ public class FrameworkTests
 	public void F7_ReminderDelayFollowsTheLastAnswer()
 	{
 		World.New();
-		Out.ClearStatics();
 		var reminder = ComponentScene.Build("LightGameReviewReminder", Out.Fields("initialDelay", "2", "remindDelay", "3", "neverAgainDelay", "4"));
 		Assert.DoesNotContain("Rate this game", World.Run("wait 1.1"));
 		Assert.Equal("P", Results(reminder, 1));
@@ -406,7 +384,7 @@ public class FrameworkTests
 	public void F11_IMobileAdsRegisterStartAndShow()
 	{
 		World.New();
-		var log = Out.Of(FrameworkScene.Build) + World.Run("frames 1");
+		var log = World.Log(FrameworkScene.Build) + World.Run("frames 1");
 		Assert.Contains("i-mobile: inline spot 300002 registered (publisher 10000, media 200002)", log);
 		Assert.Contains("i-mobile: inline spot 400002 registered", log);
 		Assert.Contains("i-mobile: full-screen spot 500002 registered", log);
@@ -415,7 +393,7 @@ public class FrameworkTests
 		var wall = EngineHost.Find("Wall").GetComponent<IMobileAdsWallAd>();
 		int shown = 0;
 		wall.ShowEvent += (s, e) => shown++;
-		Assert.Contains("i-mobile: full-screen ad 500002 shown", Out.Of(wall.Show));
+		Assert.Contains("i-mobile: full-screen ad 500002 shown", World.Log(wall.Show));
 		Assert.Equal(1, shown);
 	}
 

@@ -431,7 +431,7 @@ public class GameJobsTests
 		var s = World.Run("send GA TrackAppview Home");
 		Assert.Contains("GA.TrackAppview: Home", s);
 		Assert.Contains("&t=appview&cd=Home", s);
-		s = Game.Log(() => EngineHost.Find("GA").GetComponent<GA>().TrackEvent("shop", "buy", "hero_2", 500));
+		s = World.Log(() => EngineHost.Find("GA").GetComponent<GA>().TrackEvent("shop", "buy", "hero_2", 500));
 		Assert.Contains("GA.TrackEvent: shop, buy, hero_2, 500", s);
 		Assert.Contains("&t=event&ec=shop&ea=buy&el=hero_2&ev=500", s);
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using MiniJSON;
 using UnityEngine;
 
@@ -14,7 +13,7 @@ public static class Game
 	public static string Start(string save = null, string platform = "Android")
 	{
 		World.New(platform);
-		return Log(() => Build(save));
+		return World.Log(() => Build(save));
 	}
 
 	/// <summary>Past the loading screen, tutorial complete, with the given extra save fields.</summary>
@@ -38,33 +37,17 @@ public static class Game
 		World.Run("quit");
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", path);
 		EngineHost.NewScene();
+		World.ResetStatics();
 		Build(null);
 	}
 
 	static void Build(string save)
 	{
-		// Statics a new process starts with.
-		global::Lunchbox.showVideoAlways = false;
-		Static(typeof(Hero), "_showDailySerifu", true);
-		Static(typeof(ReviewRequestWindow), "open", false);
-		((System.Collections.IDictionary)Field(typeof(Miveno.GoogleAds.GoogleAdsControllerInterstitial), "interstitialViews").GetValue(null)).Clear();
 		if (save != null) File.WriteAllText(SavePath, save);
 		GameScene.Build();
 		EngineHost.Frame();
 	}
 
-	static FieldInfo Field(Type type, string name) { return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static); }
-	static void Static(Type type, string name, object value) { Field(type, name).SetValue(null, value); }
-
-	/// <summary>What the action printed.</summary>
-	public static string Log(Action action)
-	{
-		var output = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(output);
-		try { action(); } finally { Console.SetOut(console); }
-		return output.ToString();
-	}
 
 	public static string SavePath { get { return Path.Combine(Application.persistentDataPath, "save.json"); } }
 	public static IDictionary<string, object> Saved { get { return (IDictionary<string, object>)Json.Deserialize(File.ReadAllText(SavePath)); } }

@@ -149,7 +149,7 @@ public class UtilityTests
 		Assert.Same(pooler, Services.main.GetService(typeof(GameObjectPooler)));
 		UnityEngine.Object.Destroy(go);
 		World.Run("frames 1");
-		var log = Out.Of(() => Assert.Null(services.GetService<LightGameSavedata>()));
+		var log = World.Log(() => Assert.Null(services.GetService<LightGameSavedata>()));
 		Assert.Contains("[Error] Service of type `LightGameSavedata' not found.", log);
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -30,24 +32,37 @@ public static class World
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		EngineHost.NewScene();
 		Localization.language = "English";
+		ResetStatics();
+	}
+
+	/// <summary>The game's statics as a new process starts with them.</summary>
+	public static void ResetStatics()
+	{
+		var all = BindingFlags.Static | BindingFlags.NonPublic;
+		global::Lunchbox.showVideoAlways = false;
+		typeof(Hero).GetField("_showDailySerifu", all).SetValue(null, true);
+		typeof(ReviewRequestWindow).GetField("open", all).SetValue(null, false);
+		foreach (var f in new[] { typeof(Miveno.GoogleAds.GoogleAdsControllerInterstitial).GetField("interstitialViews", all),
+			typeof(Miveno.GoogleAds.GoogleAdsControllerBanner).GetField("bannerViews", all), typeof(AdfurikunIconBase).GetField("idToIndex", all) })
+			((IDictionary)f.GetValue(null)).Clear();
+		typeof(Miveno.Ads.Implementations.Adfurikun.BannerAd).GetField("indexes", all).SetValue(null, null);
+		typeof(Miveno.Ads.Implementations.Adfurikun.InterstitialAd).GetField("indexes", all).SetValue(null, null);
+	}
+
+	/// <summary>What the action printed.</summary>
+	public static string Log(Action action)
+	{
+		var output = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(output);
+		try { action(); } finally { Console.SetOut(console); }
+		return output.ToString();
 	}
 
 	/// <summary>Runs typed commands; returns what they and the game printed.</summary>
 	public static string Run(params string[] commands)
 	{
-		var output = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
-			foreach (var c in commands)
-				Commands.Execute(c, output);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
+		return Log(() => { foreach (var c in commands) Commands.Execute(c, Console.Out); });
 	}
 
 	static int FreePort()
