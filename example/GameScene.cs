@@ -186,9 +186,9 @@ public static class GameScene
 		var plate = Sprite(Prefab("Plate"), null, "plate_1");
 		plate.gameObject.AddComponent<RandomPlate>().sprite = plate;
 		plate.gameObject.AddComponent<PlateAnimator>();
-		var stacks = Enumerable.Range(1, 3).Select(i =>
+		var stacks = Enumerable.Range(1, 7).Select(i =>
 		{
-			var s = Child(stage, "Plates" + i, null, new Vector3(-200 + 100 * i, -200, 0)).AddComponent<PlateStack>();
+			var s = Child(stage, "Plates" + i, null, new Vector3(-400 + 100 * i, -200, 0)).AddComponent<PlateStack>();
 			s.platePrefab = plate.gameObject;
 			s.baseDepth = 10 * i;
 			return s;

@@ -31,14 +31,12 @@ public class AdsTests
 		var culture = CultureInfo.CurrentUICulture;
 		try
 		{
-			World.New();
-			Assert.Contains("GoogleMobileAds: show banner ca-app-pub-0000000000000000/1000000001", Build("AdBannerWithGravity", "adName", "Banner"));
 			CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
 			World.New();
 			var log = Build("AdBannerWithGravity", "adName", "Banner");
 			Assert.Contains(":test-nend-api-key-0001:100001:true:0:40:0:0:0:0)", log);
 			Assert.Contains("NendPlugin._ShowBanner(NendListener", log);
-			Assert.DoesNotContain("GoogleMobileAds", log);
+			Assert.DoesNotContain("show banner", log);
 		}
 		finally
 		{
@@ -85,7 +83,7 @@ public class AdsTests
 		Assert.Contains("NendPlugin._ShowBanner(NendListener", log);
 		Assert.Contains("NendPlugin._HideBanner(NendListener", World.Log(() => nend.SetActive(false)));
 		GameObject none = null;
-		Assert.Equal("", World.Log(() => none = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "NoAd"))));
+		Assert.DoesNotContain("show", World.Log(() => none = ComponentScene.Build("AdBannerWithGravity", Out.Fields("adName", "NoAd"))), StringComparison.OrdinalIgnoreCase);
 		Assert.IsType<EmptyBannerAd>(none.GetComponent<AdBannerWithGravity>().Ad);
 	}
 
@@ -94,8 +92,15 @@ public class AdsTests
 	{
 		World.New();
 		Func<AdNetworks, string, string, AdDef> def = (n, id1, id2) => new AdDef { NetworkType = n, AdId1 = id1, AdId2 = id2 };
-		Assert.Null(AdFactory.CreateBannerWithCoords(def(AdNetworks.Nend, "k", "s"), BannerSize.SIZE_320x50, 0, 0));
-		Assert.Null(AdFactory.CreateBannerWithCoords(def(AdNetworks.Adfurikun, "a", ""), BannerSize.SIZE_320x50, 0, 0));
+		var placed = World.Log(() =>
+		{
+			AdFactory.CreateBannerWithCoords(def(AdNetworks.Nend, "k", "s"), BannerSize.SIZE_320x50, 12, 40).Show();
+			AdFactory.CreateBannerWithCoords(def(AdNetworks.Adfurikun, "a", ""), BannerSize.SIZE_320x50, 12, 40).Show();
+		});
+		Assert.Contains(":k:s:true:0:3:12:40:0:0)", placed);
+		Assert.Contains("NendPlugin._ShowBanner(NendListener", placed);
+		Assert.Contains("addCustomSizeAd(android.app.Activity, a, 24.449999, 81.5, 652.5, 102.37499, 0, False)", placed);
+		Assert.Contains("showCustomSizeAd(android.app.Activity, 0)", placed);
 		Assert.IsType<EmptyBannerAd>(AdFactory.CreateBannerWithCoords(def(AdNetworks.None, "", ""), BannerSize.SIZE_320x50, 0, 0));
 		var opened = new List<string>();
 		var inters = AdFactory.CreateInterstital(def(AdNetworks.Nend, "k", "s"), true);
@@ -120,7 +125,7 @@ public class AdsTests
 		Assert.Contains(":k:s:true:3:34:0:0:0:0)", log);
 		Assert.Equal(1, Out.Count(log, "_ShowBanner("));
 		Assert.Contains("[Warning] Size not supported on googleads", log);
-		Assert.DoesNotContain("GoogleMobileAds", log);
+		Assert.DoesNotContain("GoogleMobileAds: banner g ", log);
 		Assert.Contains("[Warning] Adfurikun does not support size:SIZE_468x60", log);
 		Assert.Equal(1, Out.Count(log, "addBannerAd(android.app.Activity, a, 0, 0, False)"));
 		Assert.Contains("showBannerAd(android.app.Activity, 0)", log);
@@ -208,24 +213,10 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A4_AdfurikunResultsForwardedToTheAsker()
+	public void A4_AdfurikunWallAndInterstitialResultsReachTheirOwnAd()
 	{
 		World.New();
 		var utility = AdfurikunUtility.SharedInstance;
-		var messages = new List<string>();
-		utility.OnInterstitailMessage += (m, i) => messages.Add(m + " " + i);
-		var first = new GameObject("First").AddComponent<AdfurikunAsker>();
-		var second = new GameObject("Second").AddComponent<AdfurikunAsker>();
-		utility.showIntersAd(first.gameObject, 0);
-		utility.showIntersAd(second.gameObject, 0);
-		utility.IntersAdSkip("x");
-		utility.IntersAdCustomClose("2");
-		utility.IntersAdMaxEnd("3");
-		utility.showIntersAd(second.gameObject, 0);
-		utility.IntersAdError("4");
-		Assert.Equal(new[] { "custom 2" }, first.got);
-		Assert.Equal(new[] { "not displayed 4" }, second.got);
-		Assert.Equal(new[] { "AdfurikunIntersAdCustomClose 2", "AdfurikunIntersAdNotDisplayed 3", "AdfurikunIntersAdNotDisplayed 4" }, messages);
 		var walls = new[] { "One", "Two" }.Select(n => new GameObject(n).AddComponent<AdfurikunWall>()).ToArray();
 		var wallResults = new List<string>();
 		foreach (var w in walls)

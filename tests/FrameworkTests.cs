@@ -364,7 +364,7 @@ public class FrameworkTests
 		Assert.Equal(1, PlayerPrefs.GetInt("hat"));
 	}
 
-	[Fact]
+	[Fact] // a post's success, and a failure as the service reports it back, each shown in its message dialog
 	public void F10_SharingFromResultsShowsTheOutcome()
 	{
 		World.New();
@@ -378,6 +378,9 @@ public class FrameworkTests
 		Assert.Contains("[Log] AndroidNative message: Facebook / Posted to Facebook. [OK]", log);
 		Assert.Contains("[Log] Application.OpenURL: http://line.me/R/msg/text/?I+played+Tap+Game", log);
 		Assert.Contains("[Log] AndroidNative message: LINE / Sent to LINE. [OK]", log);
+		var facebook = EngineHost.Find("FacebookButton").GetComponent<SNSButton>();
+		log = World.Log(() => typeof(SNSButton).GetMethod("OnFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(facebook, new object[] { false }));
+		Assert.Contains("[Log] AndroidNative message: Facebook / Could not post to Facebook. [OK]", log);
 	}
 
 	[Fact]

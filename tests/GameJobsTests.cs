@@ -152,15 +152,20 @@ public class GameJobsTests
 		Assert.Equal("Complete", Game.State("Tutorial"));
 	}
 
-	[Fact] // G10: back after 1000 s away with 10 KPS: kcal += 10 x 1000 x 3 %
+	[Fact] // G10: with 10 KPS, launched 1000 s after the last logout: kcal += 10 x 1000 x 3 %; paused, 2000 s away, resumed: += 600
 	public void G10_OfflineIncome()
 	{
 		Game.Start("{" + Game.Done + ",\"logout\":" + Game.Ago(1000) + ",\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":10}}}");
 		Assert.Equal(300, Game.Kcal);
 		Assert.Equal("300", Game.Get<BGSimulator>().result.income.ToString());
+		World.Run("pause");
+		Game.Get<StatsData>().logout = DateTime.UtcNow.AddSeconds(-2000);
+		World.Run("resume");
+		Assert.Equal(900, Game.Kcal);
+		Assert.InRange(Game.Get<BGSimulator>().result.elapsed.TotalSeconds, 2000, 2002);
 	}
 
-	[Fact] // G11: the scheduler brings a lunchbox; a tap grants income x seconds, or opens the video dialog
+	[Fact] // G11: the scheduler brings a lunchbox; a tap on it (seeded roll: 300 s of income, video only) opens the video dialog
 	public void G11_Lunchbox()
 	{
 		Game.Home("\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":10}}");
@@ -174,9 +179,8 @@ public class GameJobsTests
 		long before = Game.Kcal;
 		World.Run("click Lunchbox");
 		Assert.False(box.activeSelf);
-		var dialog = EngineHost.Find("LunchboxDialog(Clone)");
-		if (dialog == null) Assert.Contains(Game.Kcal - before, new long[] { 600, 1200, 1800 });
-		else Assert.Contains(Game.Text("UIRoot/DialogPanel/LunchboxDialog(Clone)/Bonus/KcalBonus/Kcal"), new[] { 120, 180, 300, 600, 1200 }.Select(x => Game.Format(10 * x) + "kcal"));
+		Assert.Equal("3000kcal", Game.Text("UIRoot/DialogPanel/LunchboxDialog(Clone)/Bonus/KcalBonus/Kcal"));
+		Assert.Equal(before, Game.Kcal);
 	}
 
 	[Fact] // G12: with videos always on, watch the video through Tapjoy, then receive the bonus shown
@@ -323,7 +327,7 @@ public class GameJobsTests
 		Assert.Null(EngineHost.Find("AndroidRateUsPopUp"));
 	}
 
-	[Fact] // G21: on iPhone the options flag comes from the server's version row; elsewhere it is on without asking
+	[Fact] // G21: on iPhone the options flag comes from the server's row for the app's version (on for 1.0, off for 0.9); elsewhere it is on without asking
 	public void G21_RemoteOptions()
 	{
 		int from = World.serverLog.ToString().Length;
@@ -338,6 +342,18 @@ public class GameJobsTests
 		Assert.False(Game.Get<DebuClickerRemoteController>().fetchRow.gameObject.activeSelf);
 		World.Run("wait 0.5");
 		Assert.DoesNotContain("version_table", World.serverLog.ToString().Substring(from));
+		Environment.SetEnvironmentVariable("APP_VERSION", "0.9");
+		try
+		{
+			Game.Start(null, "IPhonePlayer");
+			Assert.DoesNotContain("NendAdIcon NendAdIcon shown", World.Run("wait 4.1"));
+			Assert.Equal(false, Game.Get<DebuClickerRemoteController>().fetchRow.row["options"]);
+			Assert.False(Game.Get<DebuClickerRemoteController>().showOptions);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("APP_VERSION", null);
+		}
 	}
 
 	[Fact] // G22: the debug window: kcal readout, add kcal, eat, buy people, free upgrade, stats, hidden, video toggle

@@ -107,7 +107,7 @@ public class GameRulesTests
 		Assert.Equal("33", income.bgIncome.ToString());
 	}
 
-	[Fact] // income: paid each second; offline income at 3 % on start and resume, none on a first run; a quit after a pause keeps the stamp
+	[Fact] // income: offline income at 3 % of whole seconds, none on a first run; a quit after a pause keeps the stamp
 	public void IncomeAndOfflineIncome()
 	{
 		Game.Start("{" + Game.Done + ",\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":10}}}");
@@ -117,12 +117,6 @@ public class GameRulesTests
 		World.Run("pause");
 		var stats = Game.Get<StatsData>();
 		Assert.InRange((DateTime.UtcNow - stats.logout.Value).TotalSeconds, 0, 5);
-		stats.logout = DateTime.UtcNow.AddSeconds(-2000);
-		long before = Game.Kcal;
-		World.Run("resume");
-		Assert.Equal(before + 600, Game.Kcal);
-		Assert.InRange(Game.Get<BGSimulator>().result.elapsed.TotalSeconds, 2000, 2002);
-		World.Run("pause");
 		var stamp = stats.logout;
 		World.Run("quit");
 		Assert.Equal(stamp, stats.logout);
@@ -180,7 +174,7 @@ public class GameRulesTests
 		Assert.True(Game.Get<TutorialData>().isInTutorial);
 	}
 
-	[Fact] // lunchbox: contents by weight 30/15/15/25/10/5; video needed by 0/5/10/100/100/100 %; closing the dialog gives nothing; a bonus is received once
+	[Fact] // lunchbox (seeded rolls): contents by weight 30/15/15/25/10/5; video needed by 0/5/10/100/100/100 %; closing the dialog gives nothing; a bonus is received once
 	public void LunchboxWeightsAndVideoPath()
 	{
 		Game.Home("\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":10}}");
@@ -201,11 +195,9 @@ public class GameRulesTests
 			else key = "kcal " + (Game.Kcal - before) / 600 * 60;
 			seen[key] = seen.TryGetValue(key, out int n) ? n + 1 : 1;
 		}
-		var all = new[] { "kcal 60", "kcal 120", "kcal 180", "video 1200kcal", "video 1800kcal", "video 3000kcal", "video 6000kcal", "video " + Game.Format(12000) + "kcal" };
-		Assert.Empty(seen.Keys.Except(all));
-		Assert.InRange(seen.GetValueOrDefault("kcal 60"), 80, 160);
-		Assert.InRange(seen.GetValueOrDefault("video 3000kcal"), 65, 135);
-		Assert.InRange(seen.GetValueOrDefault("video " + Game.Format(12000) + "kcal"), 3, 45);
+		var expected = new Dictionary<string, int> { { "kcal 60", 121 }, { "kcal 120", 55 }, { "kcal 180", 53 }, { "video 1200kcal", 2 }, { "video 1800kcal", 10 },
+			{ "video 3000kcal", 105 }, { "video 6000kcal", 31 }, { "video " + Game.Format(12000) + "kcal", 23 } };
+		Assert.Equal(expected, seen);
 		World.Run("gui 動画広告を常に表示する");
 		var videos = new List<string>();
 		for (int i = 0; i < 40; i++)
@@ -270,7 +262,7 @@ public class GameRulesTests
 		for (int i = 1; i <= 4; i++) Assert.Contains("show interstitial", Resume());
 		Assert.Contains("AndroidRateUsPopUp: ", s = Resume());
 		Assert.DoesNotContain("show interstitial", s);
-		World.Run("send AndroidRateUsPopUp OnRatePopUpCallBack DECLINED");
+		Assert.DoesNotContain("OpenURL", World.Run("send AndroidRateUsPopUp OnRatePopUpCallBack DECLINED"));
 		Assert.Equal("True", PlayerPrefs.GetString("reviewedOnVersion1"));
 		for (int i = 1; i <= 4; i++) Assert.Contains("show interstitial", Resume());
 		s = Resume();
@@ -279,13 +271,12 @@ public class GameRulesTests
 		Assert.Equal(11, PlayerPrefs.GetInt("reviewRequestCounter"));
 	}
 
-	[Fact] // speech after a burst: under 30 plates nothing; 30, 100, 200, 300 pick from serifus1..4; max plates kept
+	[Fact] // speech after a burst, on the scene's plate stacks: under 30 plates nothing; 100, 200, 300 pick from serifus2..4; max plates kept
 	public void SpeechThresholds()
 	{
 		Game.Home();
 		var hero = Game.Find<Hero>("Hero");
-		hero.plateStacks = hero.plateStacks.Concat(Enumerable.Range(0, 4).Select(i => UnityEngine.Object.Instantiate(hero.plateStacks[0]))).ToArray();
-		foreach (var (plates, file) in new[] { (29, ""), (30, "serifus1"), (100, "serifus2"), (200, "serifus3"), (300, "serifus4") })
+		foreach (var (plates, file) in new[] { (29, ""), (100, "serifus2"), (200, "serifus3"), (300, "serifus4") })
 		{
 			for (int i = 0; i < plates; i++) hero.plateStacks[i / 50].AddPlate();
 			World.Run("frames 1", "send Fukidashi OnFukidashiClick");

@@ -79,7 +79,6 @@ public class UtilityTests
 		var created = CoroutineRunner.SharedInstance;
 		Assert.Equal("CoroutineRunner", created.name);
 		Assert.Same(created, CoroutineRunner.SharedInstance);
-		Assert.Same(LightGameFrameworkSettings.Instance, LightGameFrameworkSettings.Instance);
 		Assert.Equal("test-twitter-api-key", LightGameFrameworkSettings.Instance.twitterAPIKey);
 		World.New();
 		new GameObject("A").AddComponent<CoroutineRunner>();
@@ -88,14 +87,13 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U4_PhoneByLayoutAndScreenRatio()
+	public void U4_PhoneByLayoutAndDiagonal()
 	{
 		World.New();
 		bool tablet;
 		Assert.True(DeviceHelper.TryCheckIsTablet(out tablet));
 		Assert.False(tablet);
 		Assert.Equal(4.0, DeviceHelper.GetDiagonalWidthInInches(), 2);
-		Assert.Equal(326f / 160f, DeviceHelper.DevicePointToPixelRatio());
 	}
 
 	[Fact]

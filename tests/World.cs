@@ -18,9 +18,14 @@ public static class World
 	public static readonly StringWriter serverLog = new StringWriter();
 	static IDisposable server;
 
-	/// <summary>Settings as the environment gives them, then EngineHost.NewScene().</summary>
+	/// <summary>The last test's objects let go and finalized; settings as the environment gives them, then EngineHost.NewScene() with a fixed random seed.</summary>
 	public static void New(string platform = "Android")
 	{
+		// Finalizers of the last test's ads run here, not inside this test; what they create goes with the scene below.
+		EngineHost.NewScene();
+		ResetStatics();
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
 		if (server == null)
 		{
 			int http = FreePort(), tcp = FreePort();
@@ -33,6 +38,7 @@ public static class World
 		EngineHost.NewScene();
 		Localization.language = "English";
 		ResetStatics();
+		UnityEngine.Random.InitState(1);
 	}
 
 	/// <summary>The game's statics as a new process starts with them.</summary>
@@ -47,6 +53,11 @@ public static class World
 			((IDictionary)f.GetValue(null)).Clear();
 		typeof(Miveno.Ads.Implementations.Adfurikun.BannerAd).GetField("indexes", all).SetValue(null, null);
 		typeof(Miveno.Ads.Implementations.Adfurikun.InterstitialAd).GetField("indexes", all).SetValue(null, null);
+		typeof(Miveno.Ads.Adfurikun.API.AdfurikunPluginAndroid).GetField("currentIndexGuess", all).SetValue(null, 0);
+		foreach (var type in typeof(Hero).Assembly.GetTypes())
+			for (var b = type.BaseType; b != null; b = b.BaseType)
+				if (b.IsGenericType && (b.GetGenericTypeDefinition() == typeof(UnityUtility.SingletonMonoBehaviour<>) || b.GetGenericTypeDefinition() == typeof(Singletone<>)))
+					foreach (var f in b.GetFields(all)) if (f.FieldType == b.GetGenericArguments()[0]) f.SetValue(null, null);
 	}
 
 	/// <summary>What the action printed.</summary>

@@ -26,9 +26,11 @@ namespace Miveno.Ads
             {
                 case AdNetworks.None: return new EmptyBannerAd(def, size, AdPosition.Top);
                 case AdNetworks.GoogleAds: return new GoogleAdsBanner(def, size, x, y);
+                case AdNetworks.Nend: return new NendBannerAd(def, size, x, y);
+                case AdNetworks.Adfurikun: return new BannerAd(def, size, x, y);
             }
 
-            // Only Google's banner view can be placed at coordinates; other networks give null.
+            // This is reached for network types not listed above, so callers must handle null.
             return null;
         }
 

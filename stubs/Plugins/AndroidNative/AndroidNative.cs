@@ -1,4 +1,4 @@
-// Stand-in for the Android native plug-in: its event dispatcher and singletons, Twitter and Facebook sign-in and posts that succeed, the rate-us popup, message popups and the app's version.
+// Stand-in for the Android native plug-in: its event dispatcher and singletons, Twitter and Facebook sign-in and posts that succeed, the rate-us popup, message popups and the app's version (its name from the setting APP_VERSION).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -157,6 +157,6 @@ public static class AndroidNative
 
 public static class AndroidVersion
 {
-	public static string versionName { get { return "1.0"; } }
+	public static string versionName { get { return Environment.GetEnvironmentVariable("APP_VERSION") ?? "1.0"; } }
 	public static int versionCode { get { return 1; } }
 }

@@ -7,6 +7,11 @@ namespace Miveno.Ads.Implementations.Adfurikun
     {
         private int index;
         /// <summary>
+        /// True for a banner placed at coordinates: a custom-size ad of its own, shown and hidden by
+        /// its index.
+        /// </summary>
+        private bool customSize;
+        /// <summary>
         /// This is shared by all instances: one registration per app id and position, keyed e.g. as
         /// the id followed by "BOTTOM".
         /// </summary>
@@ -40,6 +45,19 @@ namespace Miveno.Ads.Implementations.Adfurikun
             index = GetOrCreateIndexForAd(ad);
         }
 
+        public BannerAd(AdDef def, BannerSize size, float x, float y)
+        {
+            if (size != BannerSize.SIZE_320x50)
+            {
+                Debug.LogWarning("Adfurikun does not support size:" + size.ToString());
+                index = -1;
+                return;
+            }
+
+            customSize = true;
+            index = UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.addCustomSizeAd(def.AdId1, x, y, AdfurikunUtility.AdSize.BANNER, AdfurikunBannerAd.AndroidTransition.NOTHING, false);
+        }
+
         private static int GetOrCreateIndexForAd(AdfurikunBannerAd ad)
         {
             if (indexes == null)
@@ -68,13 +86,15 @@ namespace Miveno.Ads.Implementations.Adfurikun
         public void Show()
         {
             if (index == -1) return;
-            UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.showBannerAd(index);
+            if (customSize) UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.showCustomSizeAd(index);
+            else UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.showBannerAd(index);
         }
 
         public void Hide()
         {
             if (index == -1) return;
-            UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.hideBannerAd(index);
+            if (customSize) UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.hideCustomSizeAd(index);
+            else UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.hideBannerAd(index);
         }
     }
 }

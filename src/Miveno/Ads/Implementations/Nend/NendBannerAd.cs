@@ -12,7 +12,18 @@ namespace Miveno.Ads.Implementations.Nend
         /// </summary>
         private string name = string.Empty;
 
-        public NendBannerAd(AdDef def, BannerSize size, AdPosition pos)
+        public NendBannerAd(AdDef def, BannerSize size, AdPosition pos) : this(def, size, (int)pos, 0, 0)
+        {
+        }
+
+        /// <summary>
+        /// Placed by margins from the top left corner (Android gravity 51 is LEFT | TOP).
+        /// </summary>
+        public NendBannerAd(AdDef def, BannerSize size, float x, float y) : this(def, size, 51, (int)x, (int)y)
+        {
+        }
+
+        NendBannerAd(AdDef def, BannerSize size, int androidGravity, int marginLeft, int marginTop)
         {
             // Both ids are required before any native banner is created.
             if (string.IsNullOrEmpty(def.AdId1) || string.IsNullOrEmpty(def.AdId2))
@@ -31,13 +42,13 @@ namespace Miveno.Ads.Implementations.Nend
             }
 
             //Gravity
-            NendCommonAPI.Gravity[] gravity = ConvertGravity((int)pos);
+            NendCommonAPI.Gravity[] gravity = ConvertGravity(androidGravity);
 
             // The random suffix gives each instance its own native banner name, e.g.
             // "NendListener0.42".
             name = "NendListener" + UnityEngine.Random.value.ToString();
 
-            string options = NendBannerAPI.MakeParams(name, def.AdId1, def.AdId2, gravity, nendSize, Debug.isDebugBuild, 0, 0, 0, 0);
+            string options = NendBannerAPI.MakeParams(name, def.AdId1, def.AdId2, gravity, nendSize, Debug.isDebugBuild, marginTop, 0, marginLeft, 0);
             NendBannerAPI._TryCreateBanner(options);
         }
 
