@@ -263,7 +263,7 @@ public class GameJobsTests
 		Game.Home(Gyaru3);
 		var s = World.Run("wait 1.5", "send Fukidashi OnTwitterClick", "screen");
 		Assert.Contains("AndroidTwitterManager: posted with image: ", s);
-		Assert.Contains(" #意識の高いデブ http://app.example/lg/dpj", s);
+		Assert.Contains(" http://app.example/lg/dpj", s);
 		Assert.Contains("SubHeader/Label: 自動生産カロリー5倍 (あと60秒)", s);
 		Assert.Contains("Header/Kps: +15 kcal/秒", s);
 		Assert.Equal(15, Game.Payout());

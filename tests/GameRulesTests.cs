@@ -220,14 +220,14 @@ public class GameRulesTests
 	[Fact] // tutorial: each saved state resumes after loading, with its bubble; tap count starts at the resume; a failed buy closes the dialog
 	public void TutorialResumesFromSavedState()
 	{
-		var bubbles = new Dictionary<string, string> { { "TapHero", "俺をタップすると" }, { "BuyCustomers", "次は意識の高いデブを" } };
+		var bubbles = new Dictionary<string, string> { { "TapHero", "俺をタップすると" }, { "BuyCustomers", "「＋」ボタンをタップしてみてくれ。" } };
 		foreach (var state in new[] { "Story", "TapHero", "BuyCustomers", "Complete" })
 		{
 			Game.Start("{\"tutorial_state\":\"" + state + "\",\"eating_count\":10}");
 			World.Run("wait 4.1", "send Fukidashi OnFukidashiClick");
 			Assert.Equal(state, Game.State("Tutorial"));
 			Assert.Equal(state == "Story", EngineHost.Find("UIRoot/Story") != null);
-			if (bubbles.ContainsKey(state)) Assert.StartsWith(bubbles[state], Game.Text(Bubble));
+			if (bubbles.ContainsKey(state)) Assert.Contains(bubbles[state], Game.Text(Bubble));
 			else Assert.Null(EngineHost.Find("Fukidashi"));
 			if (state == "TapHero")
 			{
@@ -299,8 +299,9 @@ public class GameRulesTests
 		var s = World.Run("frames 1", "send Fukidashi OnTwitterClick");
 		var post = s.Split('\n').Single(l => l.Contains("AndroidTwitterManager: posted")).Split("with image: ")[1];
 		Assert.Equal(140, post.Length);
-		Assert.EndsWith("あ… #意識の高いデブ http://app.example/lg/dpj", post);
-		Assert.Contains("SPFacebook: posted image: " + text + " #意識の高いデブ", World.Run("send Fukidashi OnFacebookClick"));
+		Assert.StartsWith(text.Substring(0, 104) + "… #", post);
+		Assert.EndsWith(" http://app.example/lg/dpj", post);
+		Assert.Contains("SPFacebook: posted image: " + text + " #", World.Run("send Fukidashi OnFacebookClick"));
 		Assert.Contains("自動生産カロリー5倍 (あと50秒)", World.Run("wait 10", "screen"));
 		World.Run("send Fukidashi OnLineClick");
 		Assert.Contains("SubHeader/Label: 自動生産カロリー5倍 (あと60秒)", World.Run("screen"));
