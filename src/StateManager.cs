@@ -39,11 +39,6 @@ public class StateManager : MonoBehaviour
 		ChangeState(name, null, null);
 	}
 
-	public void ChangeState(string name, Dictionary<string, object> parameters)
-	{
-		ChangeState(name, parameters, null);
-	}
-
 	/// <summary>
 	/// Exits the current state, enters the named one, then calls onEntered. The current state is
 	/// not entered again.

@@ -20,11 +20,7 @@ namespace ScottGarland
 		public static BigInteger operator -(BigInteger a, BigInteger b) { return new BigInteger(a._v - b._v); }
 		public static BigInteger operator *(BigInteger a, BigInteger b) { return new BigInteger(a._v * b._v); }
 		public static BigInteger operator /(BigInteger a, BigInteger b) { return new BigInteger(a._v / b._v); }
-		public static BigInteger operator %(BigInteger a, BigInteger b) { return new BigInteger(a._v % b._v); }
-		public static BigInteger operator -(BigInteger a) { return new BigInteger(-a._v); }
 
-		public static bool operator ==(BigInteger a, BigInteger b) { return a._v == b._v; }
-		public static bool operator !=(BigInteger a, BigInteger b) { return a._v != b._v; }
 		public static bool operator <(BigInteger a, BigInteger b) { return a._v < b._v; }
 		public static bool operator >(BigInteger a, BigInteger b) { return a._v > b._v; }
 		public static bool operator <=(BigInteger a, BigInteger b) { return a._v <= b._v; }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeOutBack }
+	public enum EaseType { linear, easeInQuad, easeInOutQuad, easeOutBack }
 
 	string _kind;
 	Hashtable _args;
@@ -14,13 +14,13 @@ public class iTween : MonoBehaviour
 	object _from;
 	object _to;
 
-	/// <summary>"position" (or "x", "y", "z") to reach, world space unless "islocal".</summary>
+	/// <summary>"position" to reach, in world space.</summary>
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, "move"); }
 
-	/// <summary>"scale" (or "x", "y", "z") for the local scale to reach.</summary>
+	/// <summary>"scale" for the local scale to reach.</summary>
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, "scale"); }
 
-	/// <summary>Sends "onupdate" with the value between "from" and "to" (float or Vector3) each frame, to "onupdatetarget" or the target.</summary>
+	/// <summary>Sends the target "onupdate" with the value between "from" and "to" (float or Vector3) each frame.</summary>
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args, "value"); }
 
 	static void Launch(GameObject target, Hashtable args, string kind)
@@ -42,46 +42,35 @@ public class iTween : MonoBehaviour
 		return _args.Contains(key) ? Convert.ToSingle(_args[key]) : defaultValue;
 	}
 
-	Vector3 Target(Vector3 current, string key)
-	{
-		if (_args.Contains(key)) return (Vector3)_args[key];
-		return new Vector3(Number("x", current.x), Number("y", current.y), Number("z", current.z));
-	}
-
-	bool isLocal { get { return _args.Contains("islocal") && (bool)_args["islocal"]; } }
-
 	void Update()
 	{
 		if (_kind == null) return;
 		_elapsed += Time.deltaTime;
-		float delay = Number("delay", 0f), time = Number("time", 1f);
-		if (_elapsed < delay) return;
+		float time = Number("time", 1f);
 
-		// Start values are taken when the tween begins, after its delay.
+		// Start values are taken on the first update.
 		if (!_started) {
 			_started = true;
 			if (_kind == "move") {
-				_from = isLocal ? transform.localPosition : transform.position;
-				_to = Target((Vector3)_from, "position");
+				_from = transform.position;
+				_to = _args["position"];
 			} else if (_kind == "scale") {
 				_from = transform.localScale;
-				_to = Target((Vector3)_from, "scale");
+				_to = _args["scale"];
 			} else {
 				_from = _args["from"];
 				_to = _args["to"];
 			}
 		}
 
-		float t = time > 0f ? Mathf.Clamp01((_elapsed - delay) / time) : 1f;
+		float t = time > 0f ? Mathf.Clamp01(_elapsed / time) : 1f;
 		var value = Interpolate(Ease(_args.Contains("easetype") ? (EaseType)_args["easetype"] : EaseType.linear, t));
 		if (_kind == "move") {
-			if (isLocal) transform.localPosition = (Vector3)value;
-			else transform.position = (Vector3)value;
+			transform.position = (Vector3)value;
 		} else if (_kind == "scale") {
 			transform.localScale = (Vector3)value;
 		} else if (_args.Contains("onupdate")) {
-			var receiver = _args.Contains("onupdatetarget") ? (GameObject)_args["onupdatetarget"] : gameObject;
-			receiver.SendMessage((string)_args["onupdate"], value);
+			gameObject.SendMessage((string)_args["onupdate"], value);
 		}
 		if (t >= 1f) {
 			_kind = null;
@@ -103,7 +92,6 @@ public class iTween : MonoBehaviour
 	{
 		switch (type) {
 		case EaseType.easeInQuad: return t * t;
-		case EaseType.easeOutQuad: return t * (2f - t);
 		case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
 		case EaseType.easeOutBack: t -= 1f; return t * t * (2.70158f * t + 1.70158f) + 1f;
 		default: return t;

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		internal const string PackageName = "com.example.game";
 		readonly string cls;
@@ -53,17 +53,13 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args) { Log(cls + "." + methodName, args); Answer(methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { Log(cls + "." + methodName, args); return As<T>(Answer(methodName, args)); }
 		public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
-		public T CallStatic<T>(string methodName, params object[] args) { return Call<T>(methodName, args); }
 		public T Get<T>(string fieldName) { object v; fields.TryGetValue(fieldName, out v); return As<T>(v); }
-		public void Set<T>(string fieldName, T val) { fields[fieldName] = val; }
 		public T GetStatic<T>(string fieldName)
 		{
 			Log(cls + "." + fieldName, null);
 			object v;
 			return fields.TryGetValue(fieldName, out v) ? As<T>(v) : As<T>(Answer(fieldName, null));
 		}
-		public void SetStatic<T>(string fieldName, T val) { fields[fieldName] = val; }
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

@@ -3,49 +3,31 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		[SerializeField] internal int w, h;
-		public virtual int width { get { return w; } set { w = value; } }
-		public virtual int height { get { return h; } set { h = value; } }
-	}
+	public class Texture : Object { }
 
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { w = width; h = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public sealed class AudioClip : Object
 	{
 		public int samples { get; private set; }
-		public int channels { get; private set; }
 		public int frequency { get; private set; }
 		public float length { get { return frequency > 0 ? (float)samples / frequency : 0; } }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
-		}
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
-		{
-			return Create(name, lengthSamples, channels, frequency, stream);
+			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 	}
 
 	public class AudioSource : Behaviour
 	{
 		[SerializeField] AudioClip m_Clip;
-		[SerializeField] float m_Volume = 1;
 		[SerializeField] bool m_Loop;
-		bool playing;
-		double startedAt;
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
-		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-		public bool isPlaying { get { return playing && on && m_Clip != null && (m_Loop || Time.unscaledTimeD - startedAt < m_Clip.length); } }
-		public void Play() { playing = m_Clip != null; startedAt = Time.unscaledTimeD; }
-		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
@@ -56,9 +38,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader { get; set; }
 		public Texture mainTexture { get; set; }
-		public Material(Shader shader) { this.shader = shader; name = shader ? shader.name : ""; }
+		public Material(Shader shader) { name = shader ? shader.name : ""; }
 	}
 
 	public class Collider : Component
@@ -71,15 +52,12 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		[SerializeField] bool m_Enabled = true;
-		[SerializeField] Material m_Material;
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public Material material { get { return m_Material; } set { m_Material = value; } }
+		public bool enabled { get { return m_Enabled; } }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
 	public class Camera : Behaviour
 	{
-		[SerializeField] bool m_Orthographic = true;
 		[SerializeField] float m_OrthographicSize = 5, m_Near = 0.3f;
 		[SerializeField] int m_CullingMask = -1;
 		[SerializeField] Rect m_Rect = new Rect(0, 0, 1, 1);
@@ -89,9 +67,7 @@ namespace UnityEngine
 			get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
 		}
 		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray(); } }
-		public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
 		public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-		public float nearClipPlane { get { return m_Near; } set { m_Near = value; } }
 		public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
 		public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 

@@ -160,7 +160,7 @@ namespace UnityEngine
 			return GUI.clickTaken;
 		}
 
-		/// <summary>What OnGUI drew in the last frame, one line a control: "Label: text", "Button: caption", "Button (disabled): caption", "Toggle [x]: text", "Window: title".</summary>
+		/// <summary>What OnGUI drew in the last frame, one line a control: "Label: text", "Button: caption", "Button (disabled): caption", "Toggle [x]: text".</summary>
 		public static IList<string> guiDrawn { get { return GUI.drawn.AsReadOnly(); } }
 
 		/// <summary>An active GameObject by name or by path from a root ("a/b/c"); "name#2" is the second match in tree order; null when none.</summary>

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public string tag { get { return _tag; } set { _tag = value ?? "Untagged"; } }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		public GameObject(string name, params Type[] components) : this(name)
 		{
@@ -46,15 +45,12 @@ namespace UnityEngine
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
+				if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = Attach((Component)Activator.CreateInstance(type, true));
 			Serialization.ApplyDefaults(c);
 			c.Wake();
@@ -74,10 +70,6 @@ namespace UnityEngine
 			foreach (var t in transform.children.ToArray())
 				foreach (var g in t.go.Subtree(includeInactive)) yield return g;
 		}
-		IEnumerable<GameObject> Parents()
-		{
-			for (var t = transform; t != null; t = t.parent) yield return t.go;
-		}
 
 		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
@@ -88,11 +80,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return Subtree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-		}
-		public T GetComponentInParent<T>() { return Parents().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).FirstOrDefault(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			return Parents().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -110,7 +97,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return EngineHost.Find(name); }
 		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return EngineHost.AllObjects(false).Where(g => g.activeInHierarchy && g._tag == tag).ToArray();

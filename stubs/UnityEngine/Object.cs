@@ -56,16 +56,5 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static ScriptableObject CreateInstance(Type type)
-		{
-			var so = (ScriptableObject)Activator.CreateInstance(type, true);
-			Serialization.ApplyDefaults(so);
-			Serialization.SendMessage(so, "Awake", null, false);
-			Serialization.SendMessage(so, "OnEnable", null, false);
-			return so;
-		}
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-	}
+	public class ScriptableObject : Object { }
 }

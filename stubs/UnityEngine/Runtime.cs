@@ -28,10 +28,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double timeD, unscaledTimeD;
-		static float dt, udt;
+		static float dt;
 		public static float time { get { return (float)timeD; } }
 		public static float deltaTime { get { return dt; } }
-		public static float unscaledDeltaTime { get { return udt; } }
 		public static float realtimeSinceStartup { get { return (float)unscaledTimeD; } }
 		public static float timeScale { get; set; } = 1;
 		public static int frameCount { get; private set; }
@@ -40,12 +39,11 @@ namespace UnityEngine
 		{
 			double step = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : 1.0 / 30;
 			frameCount++;
-			udt = (float)step;
 			unscaledTimeD += step;
 			dt = (float)(step * timeScale);
 			timeD += step * timeScale;
 		}
-		internal static void Reset() { timeD = unscaledTimeD = 0; dt = udt = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { timeD = unscaledTimeD = 0; dt = 0; frameCount = 0; timeScale = 1; }
 	}
 
 	public static class Application
@@ -103,7 +101,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Write("Error", message); }
 		public static void LogError(object message, Object context) { Write("Error", message); }
 		public static void LogException(Exception exception) { Write("Exception", exception); }
-		public static void LogException(Exception exception, Object context) { Write("Exception", exception); }
 	}
 
 	public static class PlayerPrefs
@@ -138,7 +135,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { string v; return S.strings.TryGetValue(key, out v) ? v : defaultValue; }
 		public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Remove(key)) Save(); }
-		public static void DeleteAll() { store = new Store(); Save(); }
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S, opts)); }
 	}
 
@@ -146,7 +142,6 @@ namespace UnityEngine
 	{
 		internal byte[] data = new byte[0];
 		public string text { get { return new StreamReader(new MemoryStream(data), true).ReadToEnd(); } }
-		public byte[] bytes { get { return data; } }
 		public override string ToString() { return text; }
 	}
 

@@ -6,13 +6,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface IUserProfile
-	{
-		string userName { get; }
-		string id { get; }
-	}
-
-	public interface ILocalUser : IUserProfile
+	public interface ILocalUser
 	{
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
@@ -20,11 +14,8 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IAchievement
 	{
-		void ReportProgress(Action<bool> callback);
 		string id { get; set; }
-		double percentCompleted { get; set; }
 		bool completed { get; }
-		DateTime lastReportedDate { get; }
 	}
 }
 
@@ -35,8 +26,6 @@ namespace UnityEngine
 		class LocalUser : ILocalUser
 		{
 			public bool authenticated { get; set; }
-			public string userName { get { return "Local User"; } }
-			public string id { get { return "0"; } }
 			public void Authenticate(Action<bool> callback) { authenticated = true; Debug.Log("Social: local user authenticated"); if (callback != null) callback(true); }
 		}
 
@@ -45,8 +34,6 @@ namespace UnityEngine
 			public string id { get; set; }
 			public double percentCompleted { get; set; }
 			public bool completed { get { return percentCompleted >= 100; } }
-			public DateTime lastReportedDate { get; set; }
-			public void ReportProgress(Action<bool> callback) { Social.ReportProgress(id, percentCompleted, callback); }
 		}
 
 		static LocalUser user = new LocalUser();
@@ -63,7 +50,6 @@ namespace UnityEngine
 			Achievement a;
 			if (!achievements.TryGetValue(achievementID, out a)) achievements[achievementID] = a = new Achievement { id = achievementID };
 			a.percentCompleted = Math.Max(a.percentCompleted, progress);
-			a.lastReportedDate = DateTime.Now;
 			if (callback != null) callback(true);
 		}
 
@@ -76,7 +62,7 @@ namespace UnityEngine
 
 		public static void LoadAchievements(Action<IAchievement[]> callback)
 		{
-			if (callback != null) callback(achievements.Values.Select(a => new Achievement { id = a.id, percentCompleted = a.percentCompleted, lastReportedDate = a.lastReportedDate }).ToArray<IAchievement>());
+			if (callback != null) callback(achievements.Values.Select(a => new Achievement { id = a.id, percentCompleted = a.percentCompleted }).ToArray<IAchievement>());
 		}
 
 		public static void ShowAchievementsUI() { Debug.Log("Social: achievements UI opens"); }

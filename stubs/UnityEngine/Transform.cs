@@ -25,7 +25,6 @@ namespace UnityEngine
 			get { return _parent ? _parent.rotation * lr : lr; }
 			set { lr = _parent ? Quaternion.Inverse(_parent.rotation) * value : value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return _parent ? Vector3.Scale(_parent.lossyScale, ls) : ls; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Matrix4x4 localToWorldMatrix
@@ -51,7 +50,6 @@ namespace UnityEngine
 
 
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public Transform root { get { var t = this; while (t._parent) t = t._parent; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public bool IsChildOf(Transform p) { for (var t = this; t; t = t._parent) if (t == p) return true; return false; }
@@ -68,7 +66,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == _parent) return;

@@ -12,8 +12,6 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
 	}
 
 	public sealed class WWW : IDisposable
@@ -40,12 +38,10 @@ namespace UnityEngine
 		readonly Task task;
 		byte[] _bytes = new byte[0];
 		string _error;
-		public string url { get; private set; }
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			HttpRequestMessage req;
 			try
 			{
@@ -82,7 +78,6 @@ namespace UnityEngine
 
 		public bool isDone { get { return task.IsCompleted; } }
 		public string error { get { Wait(); return _error; } }
-		public byte[] bytes { get { Wait(); return _bytes; } }
 		public string text { get { Wait(); return Encoding.UTF8.GetString(_bytes); } }
 		public void Dispose() { }
 

@@ -17,7 +17,6 @@ namespace Miveno.Ads
         event Action OnReadied;
 
         void StartLoading(AdDef def);
-        bool IsReady();
         void Show();
     }
 }

@@ -5,14 +5,12 @@ using UnityEngine;
 
 public class CEvent
 {
-	public CEvent(string name, object data, EventDispatcher dispatcher)
+	public CEvent(object data, EventDispatcher dispatcher)
 	{
-		this.name = name;
 		this.data = data;
 		this.dispatcher = dispatcher;
 	}
 
-	public string name { get; private set; }
 	public object data { get; private set; }
 	public EventDispatcher dispatcher { get; private set; }
 }
@@ -44,7 +42,7 @@ public class EventDispatcher : MonoBehaviour
 	{
 		if (!listeners.ContainsKey(eventName))
 			return;
-		var e = new CEvent(eventName, data, this);
+		var e = new CEvent(data, this);
 		foreach (var listener in listeners[eventName].ToArray())
 		{
 			if (listener is Action<CEvent>)

@@ -16,7 +16,6 @@ public class IOSNative : Singletone<IOSNative>
 
 public class GameCenterPlayerTemplate
 {
-	public string playerId;
 	public string alias;
 }
 
@@ -26,7 +25,7 @@ public static class GameCenterManager
 
 	public static void init()
 	{
-		player = new GameCenterPlayerTemplate { playerId = "G:0", alias = "Player" };
+		player = new GameCenterPlayerTemplate { alias = "Player" };
 		Debug.Log("GameCenterManager: signed in as " + player.alias);
 	}
 

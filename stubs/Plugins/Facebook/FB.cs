@@ -7,20 +7,12 @@ namespace Facebook
 	public enum HttpMethod
 	{
 		GET,
-		POST,
-		DELETE
+		POST
 	}
 }
 
 public class FBResult
 {
-	public FBResult(string text, string error = null)
-	{
-		Text = text;
-		Error = error;
-	}
-
-	public string Text { get; private set; }
 	public string Error { get; private set; }
 }
 
@@ -30,6 +22,6 @@ public static class FB
 	{
 		Debug.Log("FB.API: " + method + " " + query);
 		if (callback != null)
-			callback(new FBResult("{\"id\":\"" + Guid.NewGuid().ToString("N") + "\"}"));
+			callback(new FBResult());
 	}
 }

@@ -53,8 +53,6 @@ namespace GoogleMobileAds.Android
 			AndroidCallbacks.Later(() => { loaded = true; listener.FireAdLoaded(); });
 		}
 
-		public bool IsLoaded() { return loaded; }
-
 		public void ShowInterstitial()
 		{
 			if (!loaded)

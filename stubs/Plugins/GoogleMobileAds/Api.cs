@@ -27,7 +27,6 @@ namespace GoogleMobileAds.Common
 	{
 		void CreateInterstitialAd(string adUnitId);
 		void LoadAd(Api.AdRequest request);
-		bool IsLoaded();
 		void ShowInterstitial();
 		void DestroyInterstitial();
 	}
@@ -114,7 +113,6 @@ namespace GoogleMobileAds.Api
 		}
 
 		public void LoadAd(AdRequest request) { client.LoadAd(request); }
-		public bool IsLoaded() { return client.IsLoaded(); }
 		public void Show() { client.ShowInterstitial(); }
 		public void Destroy() { client.DestroyInterstitial(); }
 	}
