@@ -17,6 +17,7 @@ namespace Miveno.Ads
         event Action OnReadied;
 
         void StartLoading(AdDef def);
+        bool IsReady();
         void Show();
     }
 }
