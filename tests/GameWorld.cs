@@ -36,8 +36,7 @@ public static class Game
 		var path = Application.persistentDataPath;
 		World.Run("quit");
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", path);
-		EngineHost.NewScene();
-		World.ResetStatics();
+		World.NewProcess();
 		Build(null);
 	}
 

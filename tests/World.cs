@@ -18,14 +18,9 @@ public static class World
 	public static readonly StringWriter serverLog = new StringWriter();
 	static IDisposable server;
 
-	/// <summary>The last test's objects let go and finalized; settings as the environment gives them, then EngineHost.NewScene() with a fixed random seed.</summary>
+	/// <summary>Settings as the environment gives them, then a new process (<see cref="NewProcess"/>) with a fixed random seed.</summary>
 	public static void New(string platform = "Android")
 	{
-		// Finalizers of the last test's ads run here, not inside this test; what they create goes with the scene below.
-		EngineHost.NewScene();
-		ResetStatics();
-		GC.Collect();
-		GC.WaitForPendingFinalizers();
 		if (server == null)
 		{
 			int http = FreePort(), tcp = FreePort();
@@ -35,14 +30,25 @@ public static class World
 		}
 		Environment.SetEnvironmentVariable("UNITY_PLATFORM", platform);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
-		EngineHost.NewScene();
+		NewProcess();
 		Localization.language = "English";
-		ResetStatics();
 		UnityEngine.Random.InitState(1);
 	}
 
+	/// <summary>EngineHost.NewScene() and the game's statics as a new process starts with them. The old objects' finalizers run
+	/// first, while nothing else does, so none of them runs inside a later test; what they create goes with the second scene.</summary>
+	public static void NewProcess()
+	{
+		EngineHost.NewScene();
+		ResetStatics();
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
+		EngineHost.NewScene();
+		ResetStatics();
+	}
+
 	/// <summary>The game's statics as a new process starts with them.</summary>
-	public static void ResetStatics()
+	static void ResetStatics()
 	{
 		var all = BindingFlags.Static | BindingFlags.NonPublic;
 		global::Lunchbox.showVideoAlways = false;
