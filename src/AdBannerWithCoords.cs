@@ -19,7 +19,7 @@ public class AdBannerWithCoords : MonoBehaviour
 	void Start()
 	{
 		AdSettingsCase settingCase = AdSettings.SharedInstance.GetCase(adName);
-		Banner = AdFactory.CreateBannerWithCoords(settingCase.ToAdDef(), size, x, y);
+		Banner = AdFactory.CreateBannerWithCoords(settingCase == null ? new AdDef() : settingCase.ToAdDef(), size, x, y);
 		// When false, the banner stays hidden until Banner.Show is called.
 		if (showAutomatically)
 		{

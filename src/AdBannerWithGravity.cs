@@ -20,7 +20,7 @@ public class AdBannerWithGravity : MonoBehaviour
 	{
 		AdSettingsCase settingCase = AdSettings.SharedInstance.GetCase(adName);
 		// Created in Awake so Ad exists before OnEnable, which follows Awake on an active object.
-		Ad = AdFactory.CreateBannerWithGravity(settingCase.ToAdDef(), size, position);
+		Ad = AdFactory.CreateBannerWithGravity(settingCase == null ? new AdDef() : settingCase.ToAdDef(), size, position);
 	}
 
 	private void OnEnable()

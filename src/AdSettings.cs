@@ -12,7 +12,8 @@ public class AdSettings : SingletonMonoBehaviour<AdSettings>
 	IGrouping<string, AdSettingsCase>[] caseGroups;
 	public AdSettingsCase[] GetCases(string name)
 	{
-		return caseGroups.FirstOrDefault(g => g.Key == name).ToArray();
+		var group = caseGroups.FirstOrDefault(g => g.Key == name);
+		return group == null ? new AdSettingsCase[0] : group.ToArray();
 	}
 	/// <summary>
 	/// A condition is "Platform" or "Platform/Language", compared case-sensitively with the
@@ -41,10 +42,9 @@ public class AdSettings : SingletonMonoBehaviour<AdSettings>
 			return;
 		}
 
-		// Line ends become Environment.NewLine, the break CSVReader matches by default. Where that
-		// is "\n", "\r\n" turns into two breaks, and ReadAllValues drops the empty row between
-		// them.
-		string s = settingsFile.text.Replace("\r", System.Environment.NewLine);
+		// Line ends ("\r\n", "\r" or "\n") become Environment.NewLine, the break CSVReader matches
+		// by default.
+		string s = settingsFile.text.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", System.Environment.NewLine);
 		// Skip(1) drops the header row. Every data row needs at least six columns; extra columns
 		// are ignored.
 		caseGroups = CSVHelper.ReadAllValuesFromString(s).Skip(1).Select(row => new AdSettingsCase
@@ -90,7 +90,8 @@ public static class CSVHelper
 
 	public static string[][] ReadAllValuesFromFile(string path)
 	{
-		return ReadAllValues(new CSVReader(System.IO.File.OpenText(path)));
+		using (var file = System.IO.File.OpenText(path))
+			return ReadAllValues(new CSVReader(file));
 	}
 
 	/// <summary>
@@ -199,8 +200,13 @@ public class CSVReader
 			// State 1: Parsing inside a quoted value 
 			else if (state == 1)
 			{
+				// A doubled quote inside quotes adds one quote character, e.g. "a""b" reads as a"b.
+				if (_reader.SkipChars(_espacedQuote))
+				{
+					_buffer.Append(_quote);
+				}
 				// Possible closing quote
-				if (_reader.SkipChar(_quote))
+				else if (_reader.SkipChar(_quote))
 				{
 					// Switch to state 2 without writing any character.
 					// It allows to know in State 2 that we (probably) read
@@ -241,10 +247,10 @@ public class CSVReader
 			}
 
 			// Espaced Quote
-			else if (_reader.SkipChars(_espacedQuote))
+			else if (_buffer.Length >= 1 && _reader.SkipChars(_espacedQuote))
 			{
 				// In unquoted text a doubled quote adds one quote character, e.g. a""b reads as
-				// a"b.
+				// a"b. At the start of a value "" is an empty quoted value.
 				_buffer.Append(_quote);
 			}
 

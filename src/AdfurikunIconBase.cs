@@ -79,16 +79,16 @@ public abstract class AdfurikunIconBase : MonoBehaviour
 
 	private void Start()
 	{
-		// In the editor isInit stays false, so OnEnable and OnDisable never reach the ad API.
+		// In the editor, or without an icon ID, isInit stays false, so OnEnable and OnDisable never
+		// reach the ad API.
 		if (Application.isEditor) {
 			return;
 		}
-		isInit = true;
-
 		if (string.IsNullOrEmpty(AdfurikunIconID)) {
 			Destroy(this.gameObject);
 			return;
 		}
+		isInit = true;
 
 		// A reused frame must be shown explicitly; a new frame takes its visibility from
 		// showAutomatically at creation.

@@ -50,7 +50,7 @@ public class AdfurikunIntersAd
 public class AdfurikunWallAd
 {
 	/// <summary>
-	/// AdfurikunUtility registers the wall ad only when iPhoneAppID is non-empty.
+	/// AdfurikunUtility registers the wall ad only when iPhoneAppID or androidAppID is non-empty.
 	/// </summary>
 	public WallAdTheme theme;
 	public string iPhoneAppID;

@@ -60,8 +60,8 @@ public class AdfurikunUtility : SingletonMonoBehaviour<AdfurikunUtility>
 			this.RegisterInterstitialAd(ad, testMode);
 		}
 
-		// Only iPhoneAppID decides this; it must not be null, or Length throws here.
-		if (wallAd.iPhoneAppID.Length > 0) {
+		// Either app id decides this; neither may be null, or Length throws here.
+		if (wallAd.iPhoneAppID.Length > 0 || wallAd.androidAppID.Length > 0) {
 			this.TryRegisterWallAd(wallAd, testMode);
 		}
 

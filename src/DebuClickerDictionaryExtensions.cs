@@ -65,7 +65,7 @@ public static class DebuClickerDictionaryExtensions {
 		// factory returns a date.
 		var binaryStr = dict.GetValueOrDefault(
 			key,
-			()=> defaultValue() );
+			()=> defaultValue()?.ToBinary() );
 		if( binaryStr != null ){
 			return DateTime.FromBinary( Convert.ToInt64( binaryStr ) );
 		}

@@ -55,7 +55,7 @@ public class Fukidashi : MonoBehaviour
     /// <summary>
     /// Number of characters to reveal in the next step: one, plus any run of newlines from
     /// _charIndex onward, so line breaks never cost a tick of their own. For "\n\nA" at index 0
-    /// this returns 3.
+    /// this returns 3; a run that ends the text is all that is left.
     /// </summary>
     private int typingCharCount
     {
@@ -69,7 +69,7 @@ public class Fukidashi : MonoBehaviour
                     break;
                 }
             }
-            return 1 + (e - _charIndex);
+            return Mathf.Min(1 + (e - _charIndex), _fullText.Length - _charIndex);
         }
     }
 

@@ -74,12 +74,14 @@ public static class LeaderboardsAndAchievements
     }
 
 	/// <summary>
-	/// Clears the locally registered achievements.
+	/// Clears the locally registered achievements. The Social API cannot relock them on the
+	/// platform, so the callback gets false.
 	/// </summary>
 	/// <param name="callback">Callback.</param>
 	public static void RelockAllAchievements(Action<bool> callback)
 	{
 		registeredAchievements.Clear();
+		SafeInvoke(callback, false);
 	}
 
     /// <summary>

@@ -67,8 +67,10 @@ public class LightGameColorCurtain : MonoBehaviour
 			}
 			SetAlpha(Mathf.Lerp(startAlpha, destAlpha, lerpT));
 
-			// wait until next frame
-			yield return null;
+			// wait until next frame, unless this was the last step: a fade to zero deactivates the
+			// object, which would stop this coroutine before onFinish
+			if (lerpT < 1.0f)
+				yield return null;
 		}
 
 		if (onFinish != null)

@@ -26,11 +26,11 @@ public class ReviewRequestWithReward : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Returns true whenever the version is unanswered, which tells the caller a review flow has
-	/// started.
+	/// Returns true when the version is unanswered and no review window is open yet, which tells
+	/// the caller a review flow has started.
 	/// </summary>
 	public bool ShowIfFirstTime (Action finished) {
-		if (reviewdOnCurrentVersion == false) {
+		if (reviewdOnCurrentVersion == false && !ReviewRequestWindow.isOpen) {
 			
 			ShowAlways (finished);
 			return true;

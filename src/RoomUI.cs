@@ -81,6 +81,7 @@ public class RoomUI : MonoBehaviour
 		animator.people = _people;
 
 		_debus.Add (debu);
+		_debus.Add (food);
 	}
 
 	void ClearAllDebus ()

@@ -72,6 +72,7 @@ public class ShowPopupOnReboot : MonoBehaviour
              if(ignoreNextReboot)
              {
                  ignoreNextReboot = false;
+                 _popupShown = false;
                  return;
              }
 			
@@ -87,6 +88,7 @@ public class ShowPopupOnReboot : MonoBehaviour
 		// Nothing is shown during the tutorial.
 		if(Services.main.GetService<TutorialData>().isInTutorial)
 		{
+			_popupShown = false;
 			return;
 		}
 		
@@ -116,9 +118,11 @@ public class ShowPopupOnReboot : MonoBehaviour
 			return false;
 		}
 		
-		reviewRequest.ShowIfFirstTime (() => {
+		// Where no window opens, nothing is on screen and the flag clears at once.
+		if (!reviewRequest.ShowIfFirstTime (() => {
             _popupShown = false;
-        });
+        }))
+			_popupShown = false;
 		// Returning true skips the interstitial on this resume, whether or not a window actually
 		// opened.
 		return true;

@@ -15,9 +15,8 @@ public class TutorialData : MonoBehaviour, IData {
 	public bool isInTutorial { get { return state != "Complete"; } }
 	public string state {
 		get { return _json.root.GetStringOrDefault("tutorial_state", "Story"); }
-		// Setting the state does not set the changed flag, so callers must save the file
-		// themselves.
-		set { _json.root.SetString("tutorial_state", value); }
+		// Setting the state sets the changed flag, so Autosave writes the file.
+		set { _json.root.SetString("tutorial_state", value); _changed = true; }
 	}
 
 	public void MarkAsUnchanged(){

@@ -35,11 +35,11 @@ public class TypeWriter : MonoBehaviour
 		get {
 			int index = _charIndex;
 			// Newlines right after the current character are shown in the same step, so line
-			// breaks take no extra time.
+			// breaks take no extra time; newlines that end the text are all that is left.
 			while (index < fullText.Length && fullText [index] == '\n') {
 				index++;
 			}
-			return 1 + (index - _charIndex);
+			return Mathf.Min (1 + (index - _charIndex), fullText.Length - _charIndex);
 		}
 	}
 

@@ -49,14 +49,17 @@ public class AdsTests
 	{
 		World.New("IPhonePlayer");
 		Assert.Null(AdSettings.SharedInstance.GetCase("Banner"));
+		Assert.Empty(AdSettings.SharedInstance.GetCases("NoSuchAd"));
+		Assert.DoesNotContain("Exception", Build("AdBannerWithCoords", "adName", "Banner"));
+		Assert.IsType<EmptyBannerAd>(EngineHost.Find("AdBannerWithCoords").GetComponent<AdBannerWithCoords>().Banner);
 	}
 
 	[Fact]
 	public void A1_CsvReaderQuotingAndErrors()
 	{
 		World.New();
-		var rows = CSVHelper.ReadAllValuesFromString("a,\"b,c\nd\",e\n\nx\"\"y,\n,\nlast");
-		Assert.Equal(new[] { new[] { "a", "b,c\nd", "e" }, new[] { "x\"y", "" }, new[] { "", "" }, new[] { "last" } }, rows);
+		var rows = CSVHelper.ReadAllValuesFromString("a,\"b,c\nd\",e\n\nx\"\"y,\n,\n\"q\"\"r\",\"\"\nlast");
+		Assert.Equal(new[] { new[] { "a", "b,c\nd", "e" }, new[] { "x\"y", "" }, new[] { "", "" }, new[] { "q\"r", "" }, new[] { "last" } }, rows);
 		Assert.Throws<InvalidOperationException>(() => CSVHelper.ReadAllValuesFromString("ab\"c\""));
 		Assert.Throws<InvalidOperationException>(() => CSVHelper.ReadAllValuesFromString("\"a\"b,c"));
 	}
@@ -130,6 +133,20 @@ public class AdsTests
 		Assert.Equal(1, Out.Count(log, "addBannerAd(android.app.Activity, a, 0, 0, False)"));
 		Assert.Contains("showBannerAd(android.app.Activity, 0)", log);
 		Assert.Contains("hideBannerAd(android.app.Activity, 0)", log);
+		var google = AdFactory.CreateInterstital(def(AdNetworks.GoogleAds, "gi", ""), false, true);
+		Assert.Contains("GoogleMobileAds: destroy interstitial gi", World.Log(() => google.StartLoading(def(AdNetworks.GoogleAds, "gi", ""))));
+		var kept = AdFactory.CreateBannerWithGravity(def(AdNetworks.Adfurikun, "shared", ""), BannerSize.SIZE_320x50, AdPosition.Bottom);
+		World.Log(() =>
+		{
+			AdFactory.CreateBannerWithGravity(def(AdNetworks.Adfurikun, "shared", ""), BannerSize.SIZE_320x50, AdPosition.Bottom);
+			AdFactory.CreateBannerWithGravity(def(AdNetworks.GoogleAds, "dropped", ""), BannerSize.SIZE_320x50, AdPosition.Bottom);
+		});
+		var collected = World.Log(() => { GC.Collect(); GC.WaitForPendingFinalizers(); });
+		Assert.DoesNotContain("destroy banner dropped", collected);
+		var next = World.Run("frames 1");
+		Assert.Contains("GoogleMobileAds: destroy banner dropped", next);
+		Assert.DoesNotContain("hideBannerAd", collected + next);
+		GC.KeepAlive(kept);
 	}
 
 	[Fact]
@@ -232,9 +249,14 @@ public class AdsTests
 		var closes = new List<string>();
 		var adA = AdFactory.CreateInterstital(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "A" }, false, true);
 		var adB = AdFactory.CreateInterstital(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "B" }, false, true);
+		var unshown = AdFactory.CreateInterstital(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "A" }, false, true);
 		adA.OnClose += () => closes.Add("A");
 		adB.OnClose += () => closes.Add("B");
+		unshown.OnClose += () => closes.Add("unshown");
+		adA.Show();
+		adB.Show();
 		utility.IntersAdError("1");
+		utility.IntersAdClose("0");
 		utility.IntersAdClose("0");
 		Assert.Equal(new[] { "B", "A" }, closes);
 	}

@@ -41,7 +41,7 @@ public class FrameworkTests
 		FrameworkScene.Build();
 		Assert.Contains("UI/Splash(Clone)/Logo: Splash", World.Run("frames 1", "wait 4.8", "screen"));
 		Assert.Contains("UI/Splash(Clone)/Logo: Splash", World.Run("wait 0.4", "screen"));
-		Assert.NotNull(EngineHost.Find("ColorCurtain"));
+		var curtain = EngineHost.Find("ColorCurtain").GetComponent<LightGameColorCurtain>();
 		var menu = World.Run("wait 1.5", "screen");
 		Assert.Contains("UI/MainMenu(Clone)/StartButton: Start", menu);
 		Assert.DoesNotContain("Splash", menu);
@@ -55,6 +55,11 @@ public class FrameworkTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("UI/MainMenu(Clone)/StartButton: Start", quit);
 		Assert.DoesNotContain("Game/HUD", quit);
+		int faded = 0;
+		curtain.SetAlpha(1);
+		curtain.FadeOut(() => faded++);
+		World.Run("wait 1");
+		Assert.Equal(1, faded);
 	}
 
 	[Fact]
@@ -156,11 +161,11 @@ public class FrameworkTests
 			LeaderboardsAndAchievements.Authenticate(results.Add);
 			LeaderboardsAndAchievements.UnlockAchievement("a", results.Add);
 			LeaderboardsAndAchievements.UnlockAchievement("a", results.Add);
-			LeaderboardsAndAchievements.RelockAllAchievements(null);
+			LeaderboardsAndAchievements.RelockAllAchievements(results.Add);
 			LeaderboardsAndAchievements.UnlockAchievement("a", results.Add);
 		});
 		Assert.Equal(2, Out.Count(log, "Social.ReportProgress: a 100"));
-		Assert.Equal(new[] { false, false, true, true, true, true }, results);
+		Assert.Equal(new[] { false, false, true, true, true, false, true }, results);
 	}
 
 	[Fact]
@@ -398,6 +403,8 @@ public class FrameworkTests
 		wall.ShowEvent += (s, e) => shown++;
 		Assert.Contains("i-mobile: full-screen ad 500002 shown", World.Log(wall.Show));
 		Assert.Equal(1, shown);
+		World.New("IPhonePlayer");
+		Assert.Contains("i-mobile: inline spot 300001 registered (publisher 10000, media 200001)", World.Log(FrameworkScene.Build) + World.Run("frames 1"));
 	}
 
 	[Fact]

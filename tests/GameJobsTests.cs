@@ -282,11 +282,15 @@ public class GameJobsTests
 		Assert.NotEmpty(typed);
 		Assert.True(typed.Length < full.Length && full.StartsWith(typed));
 		Assert.Equal("Kime", Game.State("Ishiki"));
+		var bubble = Game.Find<Fukidashi>("Fukidashi");
 		World.Run("send Fukidashi OnFukidashiClick");
 		Assert.Equal(full, Game.Text(Bubble));
 		World.Run("send Fukidashi OnCloseClick", "frames 1");
 		Assert.Null(EngineHost.Find("Fukidashi"));
 		Assert.Equal("Idle", Game.State("Ishiki"));
+		bubble.Show("はい\n", false);
+		World.Run("wait 0.5");
+		Assert.Equal("はい\n", Game.Text(Bubble));
 	}
 
 	[Fact] // G18: the statistics screen shows total, highest, days played, eating count and max plates
@@ -411,6 +415,10 @@ public class GameJobsTests
 		World.Run("wait 3");
 		Assert.Equal("読み込み中……", Game.Text("UIRoot/Loading(Clone)/Message"));
 		Assert.Equal(tips, Game.Text("UIRoot/Loading(Clone)/Tips"));
+		var writer = Game.Find<TypeWriter>("UIRoot/Loading(Clone)/Message");
+		writer.fullText += "\n";
+		World.Run("frames 2");
+		Assert.True(writer.done);
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.Contains("Label: FPS: 59", World.Run("gui"));
 		Assert.NotNull(EngineHost.Find("UIRoot/DialogPanel"));
@@ -438,6 +446,9 @@ public class GameJobsTests
 		Assert.NotNull(EngineHost.Find("UIRoot/Upgrades(Clone)/HeaderSlot/Header(Clone)/Kcal"));
 		Game.Start(null, "WindowsEditor");
 		Assert.NotNull(EngineHost.Find("EditorGuide"));
+		World.New("IPhonePlayer");
+		Assert.False(ComponentScene.Build("DisableBeforeDate", Out.Fields("ignoreOnAndroid", "true", "enableYear", "2999", "enableMonth", "1", "enableDay", "1")).activeSelf);
+		Assert.True(ComponentScene.Build("DisableBeforeDate", Out.Fields("ignoreOnIOS", "true", "enableYear", "2999", "enableMonth", "1", "enableDay", "1")).activeSelf);
 	}
 
 	[Fact] // G26: analytics hits go through the analytics stand-in

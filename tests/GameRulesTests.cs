@@ -162,13 +162,15 @@ public class GameRulesTests
 		Assert.False(Game.Get<KcalData>().changed);
 		Game.Get<TutorialData>().state = "TapHero";
 		World.Run("frames 1");
-		Assert.Equal("Complete", Game.Saved["tutorial_state"]);
+		Assert.Equal("TapHero", Game.Saved["tutorial_state"]);
 		Game.Get<StatsData>().eatingCount = 3;
 		Assert.False(Game.Saved.ContainsKey("logout"));
 		World.Run("quit");
 		Assert.Equal("TapHero", Game.Saved["tutorial_state"]);
 		Assert.Equal(3L, Game.Saved["eating_count"]);
 		Assert.True(Game.Saved.ContainsKey("logout"));
+		var date = new DateTime(2020, 1, 2, 0, 0, 0, DateTimeKind.Utc);
+		Assert.Equal(date, new Dictionary<string, object>().GetNullableDateTimeOrDefault("none", () => date));
 		Game.Start("not json");
 		Assert.Equal(0, Game.Kcal);
 		Assert.True(Game.Get<TutorialData>().isInTutorial);

@@ -5,7 +5,7 @@ namespace UnityUtility
 {
 	/// <summary>
 	/// Keeps its GameObject inactive until the configured day. The check runs in Awake unless
-	/// ignoreOnAndroid is set.
+	/// ignoreOnAndroid is set on Android or ignoreOnIOS on iOS.
 	/// </summary>
 	public class DisableBeforeDate : MonoBehaviour
 	{
@@ -32,7 +32,7 @@ namespace UnityUtility
 
 		void Awake()
 		{
-			if(!ignoreOnAndroid)
+			if(!(ignoreOnAndroid && Application.platform == RuntimePlatform.Android) && !(ignoreOnIOS && Application.platform == RuntimePlatform.IPhonePlayer))
 				Execute();
 		}
 

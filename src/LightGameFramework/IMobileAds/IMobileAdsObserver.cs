@@ -40,12 +40,11 @@ namespace LightGameFramework.IMobileAds
         }
         
         /// <summary>
-        /// Removal is by spot id only, so removing any ad with that spot id drops whichever handler
-        /// holds the key.
+        /// Removes the handler only if it is the one registered under its spot id.
         /// </summary>
         public void Remove(IIMobileAdsEventHandler handler)
         {
-            if (dict.ContainsKey(handler.SpotId))
+            if (dict.ContainsKey(handler.SpotId) && dict[handler.SpotId] == handler)
             {
                 dict.Remove(handler.SpotId);
             }

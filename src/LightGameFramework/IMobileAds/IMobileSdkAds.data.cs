@@ -137,7 +137,7 @@ namespace LightGameFramework.IMobileAds
 
         public string GetIDForCurrentDevice()
         {
-            return android;
+            return Application.platform == RuntimePlatform.IPhonePlayer ? iOS : android;
         }
     }
 

@@ -21,8 +21,8 @@ namespace Miveno.GoogleAds
         /// <returns>The identifier for device.</returns>
         public string GetIDForCurrentDevice()
         {
-            // Always the android field; iOS and wp8 are serialized but never read here.
-            return android;
+            // The iOS field on iPhone, else the android field; wp8 is serialized but never read here.
+            return Application.platform == RuntimePlatform.IPhonePlayer ? iOS : android;
         }
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
 using Miveno.GoogleAds;
+using UnityUtility;
 
 namespace Miveno.Ads.Implementations
 {
@@ -29,18 +30,20 @@ namespace Miveno.Ads.Implementations
                 return;
             }
             view = create(googleSize);
+            UnityThread.Initialize();
             // Loading starts as soon as the banner is created, before any Show call.
             AdRequest request = GoogleAdsControllerCommon.CreateAdRequest();
             view.LoadAd(request);
         }
 
         /// <summary>
-        /// The native view is released only when the garbage collector finalizes this object.
+        /// The native view is released only when the garbage collector finalizes this object, on
+        /// the main thread's next update.
         /// </summary>
         ~GoogleAdsBanner()
         {
             if (view != null)
-                view.Destroy();
+                UnityThread.ExecuteNextUpdate(view.Destroy);
         }
 
         public void Show()

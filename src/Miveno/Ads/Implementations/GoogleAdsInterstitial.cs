@@ -20,14 +20,17 @@ namespace Miveno.Ads.Implementations
 		{
 			if (ad != null)
 			{
-				ad.Destroy();
+				// The native ad is released on the main thread, not on the finalizer's.
+				UnityThread.ExecuteNextUpdate(ad.Destroy);
 			}
 		}
 
 		public void StartLoading(AdDef def)
 		{
-			// Each call builds a new ad. StartLoading must run before IsReady or Show, since ad is
-			// null until then.
+			// Each call builds a new ad and destroys the one before. StartLoading must run before
+			// IsReady or Show, since ad is null until then.
+			if (ad != null)
+				ad.Destroy();
 			ad = new UnityFriendlyGoogleInterstitialAd(def.AdId1, GoogleAdsControllerCommon.CreateAdRequest());
 			ad.AdClosed += (sender, e) => OnClose();
 			ad.AdOpened += (sender, e) => OnOpen();

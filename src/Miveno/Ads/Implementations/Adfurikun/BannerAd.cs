@@ -55,6 +55,7 @@ namespace Miveno.Ads.Implementations.Adfurikun
             }
 
             customSize = true;
+            UnityUtility.UnityThread.Initialize();
             index = UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.addCustomSizeAd(def.AdId1, x, y, AdfurikunUtility.AdSize.BANNER, AdfurikunBannerAd.AndroidTransition.NOTHING, false);
         }
 
@@ -68,19 +69,20 @@ namespace Miveno.Ads.Implementations.Adfurikun
             // Registration happens once per key. Later banners with the same id and position reuse
             // the index, so hiding one hides all that share it.
             if(!indexes.ContainsKey(name))
-                indexes.Add(name,UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.RegisterBannerAd(ad, AdfurikunUtility.TestMode.TEST));
+                indexes.Add(name,UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.RegisterBannerAd(ad, AdfurikunUtility.TestMode.PRODUCT));
 
             return indexes[name];
         }
 
         /// <summary>
-        /// This runs whenever the garbage collector finalizes the instance, and it hides the shared
-        /// index too.
+        /// This runs whenever the garbage collector finalizes the instance. Only a custom-size ad is
+        /// its own, so only that one is hidden, on the main thread's next update; a shared index
+        /// stays as the other banners left it.
         /// </summary>
         ~BannerAd()
         {
-            if (index == -1) return;
-            Hide();
+            if (index == -1 || !customSize) return;
+            UnityUtility.UnityThread.ExecuteNextUpdate(Hide);
         }
 
         public void Show()

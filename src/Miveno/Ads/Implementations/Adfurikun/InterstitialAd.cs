@@ -18,9 +18,6 @@ namespace Miveno.Ads.Implementations.Adfurikun
 		private static Dictionary<string, int> indexes;
 		public InterstitialAd()
 		{
-			// The event lives on a shared singleton, so every instance hears every message and
-			// filters by index below.
-			AdfurikunUtility.SharedInstance.OnInterstitailMessage += OnInterstitialMessage;
 		}
 		private static int GetOrCreateIndexForAd(AdfurikunIntersAd ad)
 		{
@@ -64,6 +61,10 @@ namespace Miveno.Ads.Implementations.Adfurikun
 		public void Show()
 		{
 			if (index == -1) { return; }
+			// The event lives on a shared singleton, so a shown ad hears every message, filters by
+			// index below and stops listening once closed; an ad that is dropped is not kept alive.
+			AdfurikunUtility.SharedInstance.OnInterstitailMessage -= OnInterstitialMessage;
+			AdfurikunUtility.SharedInstance.OnInterstitailMessage += OnInterstitialMessage;
 			OnOpen();
 			AdfurikunUtility.SharedInstance.showIntersAd(AdfurikunUtility.SharedInstance.gameObject, index);
 		}
@@ -78,6 +79,7 @@ namespace Miveno.Ads.Implementations.Adfurikun
 				// A not-displayed ad also counts as closed, so listeners waiting on close
 				// continue.
 				case AdfurikunUtility.InterstitialMessage.AdfurikunIntersAdNotDisplayed:
+					AdfurikunUtility.SharedInstance.OnInterstitailMessage -= OnInterstitialMessage;
 					OnClose();
 				break;
 			}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityUtility;
 
 namespace Miveno.Ads.Implementations.Nend
 {
@@ -47,18 +48,19 @@ namespace Miveno.Ads.Implementations.Nend
             // The random suffix gives each instance its own native banner name, e.g.
             // "NendListener0.42".
             name = "NendListener" + UnityEngine.Random.value.ToString();
+            UnityThread.Initialize();
 
             string options = NendBannerAPI.MakeParams(name, def.AdId1, def.AdId2, gravity, nendSize, Debug.isDebugBuild, marginTop, 0, marginLeft, 0);
             NendBannerAPI._TryCreateBanner(options);
         }
 
         /// <summary>
-        /// Destroys the native banner only when one was requested.
+        /// Destroys the native banner only when one was requested, on the main thread's next update.
         /// </summary>
         ~NendBannerAd()
         {
             if (!string.IsNullOrEmpty(name))
-                NendBannerAPI._DestroyBanner(name);
+                UnityThread.ExecuteNextUpdate(() => NendBannerAPI._DestroyBanner(name));
         }
 
         public void Show()
