@@ -46,6 +46,7 @@ public class LunchboxDialog : MonoBehaviour, ITapjoyEvent
 		// The ad closed before the completion callback, so the buttons return to Unwatched and the
 		// dialog can be closed again.
 		if (!_videoAdCompleted) {
+			TapjoyPlugin.videoAdCompleted -= OnVideoAdCompleted;
 			buttons.ChangeState("Unwatched");
 			closeButton.SetActive(true);
 			GameObject.FindWithTag("TouchBlockerBehindDialog").GetComponent<CloseDialogOnClick>().enabled = true;
@@ -84,7 +85,7 @@ public class LunchboxDialog : MonoBehaviour, ITapjoyEvent
 		// Taps behind the dialog cannot close it mid-request.
 		GameObject.FindWithTag("TouchBlockerBehindDialog").GetComponent<CloseDialogOnClick>().enabled = false;
 
-		// Unsubscribed in OnWatched; a dialog closed before then stays subscribed.
+		// Unsubscribed in OnWatched, when the ad closes unfinished, or when the dialog is destroyed.
 		TapjoyPlugin.videoAdCompleted += OnVideoAdCompleted;
 
 		var tapjoyEvent = new TapjoyEvent("video_unit", "1", this);
@@ -122,6 +123,11 @@ public class LunchboxDialog : MonoBehaviour, ITapjoyEvent
 		buttons.ChangeState("Watched");
 		closeButton.SetActive(true);
 		GameObject.FindWithTag("TouchBlockerBehindDialog").GetComponent<CloseDialogOnClick>().enabled = true;
+	}
+
+	void OnDestroy()
+	{
+		TapjoyPlugin.videoAdCompleted -= OnVideoAdCompleted;
 	}
 
 	private void OnVideoAdCompleted()
