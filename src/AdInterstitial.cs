@@ -15,7 +15,7 @@ public class AdInterstitial : MonoBehaviour
 	{
 		AdSettingsCase settingCase = AdSettings.SharedInstance.GetCase(adName);
 		// A new ad is created on every enable; automateDisplay is passed for both factory flags.
-		Ad = AdFactory.CreateInterstital(settingCase == null ? new AdDef() : settingCase.ToAdDef(), automateDisplay, automateDisplay);
+		Ad = AdFactory.CreateInterstitial(settingCase == null ? new AdDef() : settingCase.ToAdDef(), automateDisplay, automateDisplay);
 	}
 	private void OnDisable()
 	{

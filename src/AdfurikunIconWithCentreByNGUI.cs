@@ -16,10 +16,10 @@ public class AdfurikunIconWithCentreByNGUI : AdfurikunIconBase
 			return iconFrame;
 		}
 		Rect r = iconFrame;
-		Vector3 c = camera.WorldToScreenPoint(transform.position);
+		Vector3 screenPoint = camera.WorldToScreenPoint(transform.position);
 		// Unity screen points start at the bottom-left; the ad frame uses a top-left origin, so y
 		// is flipped.
-		Vector2 centerInPixels = new Vector2(c.x, Screen.height - c.y);
+		Vector2 centerInPixels = new Vector2(screenPoint.x, Screen.height - screenPoint.y);
 		r.center = centerInPixels;
 		return r;
 	}

@@ -9,7 +9,7 @@ using UnityUtility;
 /// </summary>
 public class AdfurikunUtility : SingletonMonoBehaviour<AdfurikunUtility>
 {
-	public event System.Action<InterstitialMessage, int> OnInterstitailMessage = (a,b) => {};
+	public event System.Action<InterstitialMessage, int> OnInterstitialMessage = (a,b) => {};
 
 	public TestMode testMode;
 	public AdfurikunBannerAd[] bannerAd;
@@ -206,7 +206,7 @@ public class AdfurikunUtility : SingletonMonoBehaviour<AdfurikunUtility>
 				intersSrcObject.SendMessage(msg.ToString(), index);
 				intersSrcObject = null;
 			}
-			OnInterstitailMessage(msg, index);
+			OnInterstitialMessage(msg, index);
 		}
 	}
 

@@ -106,7 +106,7 @@ public class AdsTests
 		Assert.Contains("showCustomSizeAd(android.app.Activity, 0)", placed);
 		Assert.IsType<EmptyBannerAd>(AdFactory.CreateBannerWithCoords(def(AdNetworks.None, "", ""), BannerSize.SIZE_320x50, 0, 0));
 		var opened = new List<string>();
-		var inters = AdFactory.CreateInterstital(def(AdNetworks.Nend, "k", "s"), true);
+		var inters = AdFactory.CreateInterstitial(def(AdNetworks.Nend, "k", "s"), true);
 		inters.OnOpen += () => opened.Add("open");
 		inters.OnClose += () => opened.Add("close");
 		inters.StartLoading(def(AdNetworks.Nend, "k", "s"));
@@ -133,7 +133,7 @@ public class AdsTests
 		Assert.Equal(1, Out.Count(log, "addBannerAd(android.app.Activity, a, 0, 0, False)"));
 		Assert.Contains("showBannerAd(android.app.Activity, 0)", log);
 		Assert.Contains("hideBannerAd(android.app.Activity, 0)", log);
-		var google = AdFactory.CreateInterstital(def(AdNetworks.GoogleAds, "gi", ""), false, true);
+		var google = AdFactory.CreateInterstitial(def(AdNetworks.GoogleAds, "gi", ""), false, true);
 		Assert.Contains("GoogleMobileAds: destroy interstitial gi", World.Log(() => google.StartLoading(def(AdNetworks.GoogleAds, "gi", ""))));
 		var kept = AdFactory.CreateBannerWithGravity(def(AdNetworks.Adfurikun, "shared", ""), BannerSize.SIZE_320x50, AdPosition.Bottom);
 		World.Log(() =>
@@ -247,9 +247,9 @@ public class AdsTests
 		utility.WallAdClose();
 		Assert.Equal(new[] { "One not displayed" }, wallResults);
 		var closes = new List<string>();
-		var adA = AdFactory.CreateInterstital(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "A" }, false, true);
-		var adB = AdFactory.CreateInterstital(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "B" }, false, true);
-		var unshown = AdFactory.CreateInterstital(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "A" }, false, true);
+		var adA = AdFactory.CreateInterstitial(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "A" }, false, true);
+		var adB = AdFactory.CreateInterstitial(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "B" }, false, true);
+		var unshown = AdFactory.CreateInterstitial(new AdDef { NetworkType = AdNetworks.Adfurikun, AdId1 = "A" }, false, true);
 		adA.OnClose += () => closes.Add("A");
 		adB.OnClose += () => closes.Add("B");
 		unshown.OnClose += () => closes.Add("unshown");

@@ -10,7 +10,7 @@ namespace LightGameFramework.IMobileAds
     /// </summary>
     public class IMobileAdsObserver : SingletonMonoBehaviour<IMobileAdsObserver>
     {
-        private Dictionary<string, IIMobileAdsEventHandler> dict = new Dictionary<string, IIMobileAdsEventHandler>();
+        private Dictionary<string, IIMobileAdsEventHandler> handlers = new Dictionary<string, IIMobileAdsEventHandler>();
 
         /// <summary>
         /// Registers under the GameObject name. Renaming the object later makes removeObserver pass
@@ -33,9 +33,9 @@ namespace LightGameFramework.IMobileAds
         /// </summary>
         public void Add(IIMobileAdsEventHandler handler)
         {
-            if (!dict.ContainsKey(handler.SpotId))
+            if (!handlers.ContainsKey(handler.SpotId))
             {
-                dict.Add(handler.SpotId, handler);
+                handlers.Add(handler.SpotId, handler);
             }
         }
         
@@ -44,9 +44,9 @@ namespace LightGameFramework.IMobileAds
         /// </summary>
         public void Remove(IIMobileAdsEventHandler handler)
         {
-            if (dict.ContainsKey(handler.SpotId) && dict[handler.SpotId] == handler)
+            if (handlers.ContainsKey(handler.SpotId) && handlers[handler.SpotId] == handler)
             {
-                dict.Remove(handler.SpotId);
+                handlers.Remove(handler.SpotId);
             }
         }
 
@@ -56,45 +56,45 @@ namespace LightGameFramework.IMobileAds
         {
             Debug.Log("imobileSdkAdsDidReady " + spotId);
             // Messages for spot ids with no registered handler are only logged.
-            if (dict.ContainsKey(spotId))
+            if (handlers.ContainsKey(spotId))
             {
-                dict[spotId].IMobileReady();
+                handlers[spotId].IMobileReady();
             }
         }
 
         private void imobileSdkAdsSpotDidFail(string spotId)
         {
             Debug.Log("imobileSdkAdsSpotDidFail " + spotId);
-            if (dict.ContainsKey(spotId))
+            if (handlers.ContainsKey(spotId))
             {
-                dict[spotId].IMobileFail();
+                handlers[spotId].IMobileFail();
             }
         }
 
         private void imobileSdkAdsSpotDidShow(string spotId)
         {
             Debug.Log("imobileSdkAdsSpotDidShow " + spotId);
-            if (dict.ContainsKey(spotId))
+            if (handlers.ContainsKey(spotId))
             {
-                dict[spotId].IMobileShow();
+                handlers[spotId].IMobileShow();
             }
         }
 
         private void imobileSdkAdsSpotDidClick(string spotId)
         {
             Debug.Log("imobileSdkAdsSpotDidClick " + spotId);
-            if (dict.ContainsKey(spotId))
+            if (handlers.ContainsKey(spotId))
             {
-                dict[spotId].IMobileClick();
+                handlers[spotId].IMobileClick();
             }
         }
 
         private void imobileSdkAdsSpotDidClose(string spotId)
         {
             Debug.Log("imobileSdkAdsSpotDidClose " + spotId);
-            if (dict.ContainsKey(spotId))
+            if (handlers.ContainsKey(spotId))
             {
-                dict[spotId].IMobileClose();
+                handlers[spotId].IMobileClose();
             }
         }
         #endregion

@@ -15,17 +15,17 @@ namespace LightGameFramework.IMobileAds
         private string name = null;
 
         [SerializeField]
-        private IMobileBannderAdDeviceInfo phone = null;
+        private IMobileBannerAdDeviceInfo phone = null;
 
         [SerializeField]
-        private IMobileBannderAdDeviceInfo tablet = null;
+        private IMobileBannerAdDeviceInfo tablet = null;
 
-        private IMobileBannderAdDeviceInfo currentDevice = null;
+        private IMobileBannerAdDeviceInfo currentDevice = null;
 
         /// <summary>
         /// 現在のデバイスにあわせて phone or tablet 、どちらかの値を返す
         /// </summary>
-        private IMobileBannderAdDeviceInfo CurrentDevice
+        private IMobileBannerAdDeviceInfo CurrentDevice
         {
             get
             {
@@ -33,12 +33,12 @@ namespace LightGameFramework.IMobileAds
                 if (currentDevice == null)
                 {
                     bool isTablet = false;
-                    bool result = DeviceHelper.TryCheckIsTablet(out isTablet);
+                    bool isTabletAvailable = DeviceHelper.TryCheckIsTablet(out isTablet);
 
                     // Tablet values are used only when detection succeeds, the device is a tablet
                     // and a tablet spot id is set. Otherwise phone is used, including its position
                     // and type.
-                    if (result && isTablet && !string.IsNullOrEmpty(tablet.GetIDForCurrentDevice()))
+                    if (isTabletAvailable && isTablet && !string.IsNullOrEmpty(tablet.GetIDForCurrentDevice()))
                     {
                         currentDevice = tablet;
                     }
@@ -84,7 +84,7 @@ namespace LightGameFramework.IMobileAds
     /// Per-device banner settings: spot id, screen anchor with offset, and ad type.
     /// </summary>
     [System.Serializable]
-    public class IMobileBannderAdDeviceInfo : IAdIDProvider
+    public class IMobileBannerAdDeviceInfo : IAdIDProvider
     {
         [SerializeField]
         private IMobileAdID spotId = null;

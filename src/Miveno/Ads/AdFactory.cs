@@ -34,7 +34,7 @@ namespace Miveno.Ads
             return null;
         }
 
-        public static IInterstitialAd CreateInterstital(AdDef def, bool showAutomatically, bool loadAutomatically = false)
+        public static IInterstitialAd CreateInterstitial(AdDef def, bool showAutomatically, bool loadAutomatically = false)
         {
             IInterstitialAd ad;
             switch(def.NetworkType)

@@ -22,10 +22,10 @@ namespace Miveno.Ads
 			nend.NetworkType = AdNetworks.Nend;
 			nend.AdId1 = "YOUR_NEND_API_KEY";
 			nend.AdId2 = "YOUR_NEND_SPOT_ID";
-			IBannerAd gad = AdFactory.CreateBannerWithGravity(google, BannerSize.SIZE_320x50, AdPosition.Bottom);
-			IBannerAd nad = AdFactory.CreateBannerWithGravity(nend, BannerSize.SIZE_300x100, AdPosition.Top);
-			gad.Show();
-			nad.Show();
+			IBannerAd googleBanner = AdFactory.CreateBannerWithGravity(google, BannerSize.SIZE_320x50, AdPosition.Bottom);
+			IBannerAd nendBanner = AdFactory.CreateBannerWithGravity(nend, BannerSize.SIZE_300x100, AdPosition.Top);
+			googleBanner.Show();
+			nendBanner.Show();
 		}
 	}
 }

@@ -7,26 +7,26 @@ namespace Miveno.Ads
 		// Use this for initialization
 		void Start()
 		{
-			AdDef bannerAd = new AdDef();
-			AdDef intersAd = new AdDef();
+			AdDef bannerDef = new AdDef();
+			AdDef intersDef = new AdDef();
 
-			bannerAd.NetworkType = AdNetworks.Adfurikun;
-			bannerAd.AdId1 = "YOUR_ADFURIKUN_BANNER_APP_ID";
+			bannerDef.NetworkType = AdNetworks.Adfurikun;
+			bannerDef.AdId1 = "YOUR_ADFURIKUN_BANNER_APP_ID";
 
-			intersAd.NetworkType = AdNetworks.Adfurikun;
-			intersAd.AdId1 = "YOUR_ADFURIKUN_INTERSTITIAL_APP_ID";
+			intersDef.NetworkType = AdNetworks.Adfurikun;
+			intersDef.AdId1 = "YOUR_ADFURIKUN_INTERSTITIAL_APP_ID";
 
-			IBannerAd banner = AdFactory.CreateBannerWithGravity(bannerAd, BannerSize.SIZE_320x50, AdPosition.Bottom);
+			IBannerAd banner = AdFactory.CreateBannerWithGravity(bannerDef, BannerSize.SIZE_320x50, AdPosition.Bottom);
 			// Both flags are false, so nothing shows until Show is called in OnReadied.
-			IInterstitialAd iAd = AdFactory.CreateInterstital(intersAd, false, false);
+			IInterstitialAd interstitial = AdFactory.CreateInterstitial(intersDef, false, false);
 
 			// Handlers are attached before StartLoading so a ready event raised during that call
 			// is not missed.
-			iAd.OnOpen += () => Debug.Log("OnOpened!");
-			iAd.OnClose += () => Debug.Log("OnClosed!");
-			iAd.OnReadied += () => { Debug.Log("OnReadied!"); iAd.Show(); };
+			interstitial.OnOpen += () => Debug.Log("OnOpened!");
+			interstitial.OnClose += () => Debug.Log("OnClosed!");
+			interstitial.OnReadied += () => { Debug.Log("OnReadied!"); interstitial.Show(); };
 
-			iAd.StartLoading(intersAd);
+			interstitial.StartLoading(intersDef);
 
 			banner.Show();
 		}

@@ -64,15 +64,15 @@ namespace Miveno.GoogleAds
 		/// </summary>
 		private static void OnInterstitialFailed(object sender, EventArgs args)
 		{
-			CleanupInterstital(sender, false);
+			CleanupInterstitial(sender, false);
 		}
 
 		private static void OnInterstitialFinished(object sender, EventArgs args)
 		{
-			CleanupInterstital(sender, true);
+			CleanupInterstitial(sender, true);
 		}
 
-		private static void CleanupInterstital(object sender, bool checkReplace)
+		private static void CleanupInterstitial(object sender, bool checkReplace)
 		{
 			UnityFriendlyGoogleInterstitialAd ad = sender as UnityFriendlyGoogleInterstitialAd;
 
@@ -84,8 +84,7 @@ namespace Miveno.GoogleAds
 
 				if (checkReplace && info.cacheAutomatically)
 				{
-					UnityFriendlyGoogleInterstitialAd newAd = CreateInterstitialAd(index);
-					interstitialViews[index] = newAd;
+					interstitialViews[index] = CreateInterstitialAd(index);
 				}
 				else
 				{

@@ -79,22 +79,22 @@ namespace Miveno.Ads.Adfurikun.API
 			{
 				CallStatic("adfurikunInitialize", (int)testMode);
 
-				AndroidJavaObject mWindowManager = Activity.Call<AndroidJavaObject>("getWindowManager");
-				if (mWindowManager != null)
+				AndroidJavaObject windowManager = Activity.Call<AndroidJavaObject>("getWindowManager");
+				if (windowManager != null)
 				{
-					AndroidJavaObject mDisplay = mWindowManager.Call<AndroidJavaObject>("getDefaultDisplay");
-					if (mDisplay != null)
+					AndroidJavaObject display = windowManager.Call<AndroidJavaObject>("getDefaultDisplay");
+					if (display != null)
 					{
-						AndroidJavaObject mMetrics = new AndroidJavaObject("android.util.DisplayMetrics");
-						mDisplay.Call("getMetrics", mMetrics);
+						AndroidJavaObject metrics = new AndroidJavaObject("android.util.DisplayMetrics");
+						display.Call("getMetrics", metrics);
 						// Display density scales every custom-size position and size.
-						androidDensity = mMetrics.Get<float>("density");
+						androidDensity = metrics.Get<float>("density");
 					}
 				}
 			}
 		}
 
-		public int RegisterBannerAd(AdfurikunBannerAd ad, AdfurikunUtility.TestMode isTestMode)
+		public int RegisterBannerAd(AdfurikunBannerAd ad, AdfurikunUtility.TestMode testMode)
 		{
 			CallStatic("addBannerAd", ad.androidAppID, (int)ad.position, (int)ad.transition, ad.visible);
 			return bannerIndex++;
@@ -104,7 +104,7 @@ namespace Miveno.Ads.Adfurikun.API
 		/// Registers a new Interstitial Ad,
 		/// and returns the index assigned to it.
 		/// </summary>
-		public int RegisterInterstitialAd(AdfurikunIntersAd ad, AdfurikunUtility.TestMode isTestMode)
+		public int RegisterInterstitialAd(AdfurikunIntersAd ad, AdfurikunUtility.TestMode testMode)
 		{
 			CallStatic("addIntersAdSetting", ad.androidAppID, ad.frequency, ad.max, ad.intersadButtonName, ad.cancelButtonName, ad.customButtonName);
 			// The index advances even off Android, where no plugin call happens.
@@ -116,7 +116,7 @@ namespace Miveno.Ads.Adfurikun.API
 		/// Registers a new Wall Ad,
 		/// and returns whether it was registered.
 		/// </summary>
-		public bool TryRegisterWallAd(AdfurikunWallAd ad, AdfurikunUtility.TestMode isTestMode)
+		public bool TryRegisterWallAd(AdfurikunWallAd ad, AdfurikunUtility.TestMode testMode)
 		{
 			// Only one wall ad per instance; later attempts return false with a warning.
 			if (wallIsSet)

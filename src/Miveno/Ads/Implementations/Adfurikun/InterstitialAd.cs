@@ -38,7 +38,7 @@ namespace Miveno.Ads.Implementations.Adfurikun
 
 		~InterstitialAd()
 		{
-			AdfurikunUtility.SharedInstance.OnInterstitailMessage -= OnInterstitialMessage;
+			AdfurikunUtility.SharedInstance.OnInterstitialMessage -= OnInterstitialMessage;
 			if (index == -1) { return; }
 		}
 		public void StartLoading(AdDef def)
@@ -63,8 +63,8 @@ namespace Miveno.Ads.Implementations.Adfurikun
 			if (index == -1) { return; }
 			// The event lives on a shared singleton, so a shown ad hears every message, filters by
 			// index below and stops listening once closed; an ad that is dropped is not kept alive.
-			AdfurikunUtility.SharedInstance.OnInterstitailMessage -= OnInterstitialMessage;
-			AdfurikunUtility.SharedInstance.OnInterstitailMessage += OnInterstitialMessage;
+			AdfurikunUtility.SharedInstance.OnInterstitialMessage -= OnInterstitialMessage;
+			AdfurikunUtility.SharedInstance.OnInterstitialMessage += OnInterstitialMessage;
 			OnOpen();
 			AdfurikunUtility.SharedInstance.showIntersAd(AdfurikunUtility.SharedInstance.gameObject, index);
 		}
@@ -79,7 +79,7 @@ namespace Miveno.Ads.Implementations.Adfurikun
 				// A not-displayed ad also counts as closed, so listeners waiting on close
 				// continue.
 				case AdfurikunUtility.InterstitialMessage.AdfurikunIntersAdNotDisplayed:
-					AdfurikunUtility.SharedInstance.OnInterstitailMessage -= OnInterstitialMessage;
+					AdfurikunUtility.SharedInstance.OnInterstitialMessage -= OnInterstitialMessage;
 					OnClose();
 				break;
 			}
