@@ -24,13 +24,11 @@ public class AdSettings : SingletonMonoBehaviour<AdSettings>
 	public AdSettingsCase GetCase(string adName)
 	{
 		var platformString = Application.platform.ToString();
-		var result = GetCases(adName).Select(c => new { c, w = c.condition.Split('/') })
-			.OrderByDescending(a => a.w.Length).Where(a =>
-		(a.w.Length == 1 && a.w[0] == platformString) ||
-		(a.w.Length == 2 && a.w[0] == platformString && a.w[1] == Application.systemLanguage.ToString())
+		return GetCases(adName).Select(c => new { c, parts = c.condition.Split('/') })
+			.OrderByDescending(a => a.parts.Length).Where(a =>
+		(a.parts.Length == 1 && a.parts[0] == platformString) ||
+		(a.parts.Length == 2 && a.parts[0] == platformString && a.parts[1] == Application.systemLanguage.ToString())
 		).Select(a => a.c).FirstOrDefault();
-
-		return result;
 	}
 
 	void Awake()
@@ -44,10 +42,10 @@ public class AdSettings : SingletonMonoBehaviour<AdSettings>
 
 		// Line ends ("\r\n", "\r" or "\n") become Environment.NewLine, the break CSVReader matches
 		// by default.
-		string s = settingsFile.text.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", System.Environment.NewLine);
+		string csvText = settingsFile.text.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", System.Environment.NewLine);
 		// Skip(1) drops the header row. Every data row needs at least six columns; extra columns
 		// are ignored.
-		caseGroups = CSVHelper.ReadAllValuesFromString(s).Skip(1).Select(row => new AdSettingsCase
+		caseGroups = CSVHelper.ReadAllValuesFromString(csvText).Skip(1).Select(row => new AdSettingsCase
 		{
 			name = row[0],
 			condition = row[1],
@@ -139,7 +137,7 @@ public class CSVReader
 	private char _separator = ',';
 	private string _newLine = System.Environment.NewLine;
 	private char _quote = '"';
-	private string _espacedQuote = "\"\"";
+	private string _escapedQuote = "\"\"";
 
 	private System.Text.StringBuilder _buffer = new System.Text.StringBuilder();
 
@@ -177,7 +175,7 @@ public class CSVReader
 		{
 			_quote = value;
 			// The escaped form is always the quote character doubled.
-			_espacedQuote = new string(_quote, 2);
+			_escapedQuote = new string(_quote, 2);
 		}
 	}
 
@@ -201,7 +199,7 @@ public class CSVReader
 			else if (state == 1)
 			{
 				// A doubled quote inside quotes adds one quote character, e.g. "a""b" reads as a"b.
-				if (_reader.SkipChars(_espacedQuote))
+				if (_reader.SkipChars(_escapedQuote))
 				{
 					_buffer.Append(_quote);
 				}
@@ -210,7 +208,7 @@ public class CSVReader
 				{
 					// Switch to state 2 without writing any character.
 					// It allows to know in State 2 that we (probably) read
-					// a closing quote, not an espaced quote.
+					// a closing quote, not an escaped quote.
 					state++;
 				}
 				// Anything else: just append to value
@@ -246,8 +244,8 @@ public class CSVReader
 				throw new System.InvalidOperationException();
 			}
 
-			// Espaced Quote
-			else if (_buffer.Length >= 1 && _reader.SkipChars(_espacedQuote))
+			// Escaped Quote
+			else if (_buffer.Length >= 1 && _reader.SkipChars(_escapedQuote))
 			{
 				// In unquoted text a doubled quote adds one quote character, e.g. a""b reads as
 				// a"b. At the start of a value "" is an empty quoted value.
@@ -320,13 +318,13 @@ public class BufferedTextReader : System.IDisposable
 	public int PeekChar()
 	{
 		string s = PeekChars(1);
-		return (s != null) ? s.First() : (int)-1;
+		return (s != null) ? s.First() : -1;
 	}
 
 	public string PeekChars(int count)
 	{
 		string s;
-		return (PeekChars(count, out s)) ? s : null;
+		return PeekChars(count, out s) ? s : null;
 	}
 
 	public bool PeekChars(int count, out string result)
@@ -356,7 +354,7 @@ public class BufferedTextReader : System.IDisposable
 	public int ReadChar()
 	{
 		char c;
-		return (ReadChar(out c)) ? c : (int)-1;
+		return ReadChar(out c) ? c : -1;
 	}
 
 	public bool ReadChar(out char result)
@@ -409,10 +407,10 @@ public class BufferedTextReader : System.IDisposable
 
 	public bool SkipChars(string s)
 	{
-		string s2;
+		string peeked;
 		// On a partial match nothing is consumed. Example: newLine "\r\n" with only "\r" left
 		// returns false and keeps "\r".
-		if (PeekChars(s.Length, out s2) && s2 == s)
+		if (PeekChars(s.Length, out peeked) && peeked == s)
 		{
 			SkipChars(s.Length);
 			return true;

@@ -16,7 +16,7 @@ public class ApplipromotionSettings : SingletonScriptableObject<ApplipromotionSe
 	{
 		get {
 			// Valid only when AppKey is neither null nor empty.
-			return !string.IsNullOrEmpty(this.AppKey);
+			return !string.IsNullOrEmpty(AppKey);
 		}
 	}
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GoogleMobileAds.Api;
 using UnityEngine;
-using UnityUtility;
 
 namespace Miveno.GoogleAds
 {
@@ -45,7 +44,7 @@ namespace Miveno.GoogleAds
 
         private static BannerView CreateBannerView(int index)
         {
-            var bannerInfo = SingletonScriptableObject<GoogleAdsSettings>.Instance.googleAdsBannerAdIDs[index];
+            var bannerInfo = GoogleAdsSettings.Instance.googleAdsBannerAdIDs[index];
 
             var bannerMetadata = bannerInfo.GetMetadataForCurrentDevice();
 

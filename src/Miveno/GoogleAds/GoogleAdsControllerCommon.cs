@@ -1,5 +1,4 @@
 using GoogleMobileAds.Api;
-using UnityUtility;
 
 namespace Miveno.GoogleAds
 {
@@ -21,7 +20,7 @@ namespace Miveno.GoogleAds
             requestBuilder.AddTestDevice("SIMULATOR");
 
             // An empty googleAdsTestDeviceIDs list leaves the simulator as the only test device.
-            foreach(var device in SingletonScriptableObject<GoogleAdsSettings>.Instance.googleAdsTestDeviceIDs)
+            foreach(var device in GoogleAdsSettings.Instance.googleAdsTestDeviceIDs)
             {
                 requestBuilder.AddTestDevice(device);
             }

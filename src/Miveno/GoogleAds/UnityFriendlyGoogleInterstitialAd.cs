@@ -34,10 +34,10 @@ namespace Miveno.GoogleAds
 
             // The flag is set directly in the SDK callback, so IsLoaded is already true before
             // listeners hear of the load.
-            RawAd.AdLoaded += ((sender, e) =>
+            RawAd.AdLoaded += (sender, e) =>
             {
                 isLoaded = true;
-            });
+            };
             RawAd.AdLoaded += HandleAdLoaded;
             RawAd.AdFailedToLoad += HandleAdFailedToLoad;
             RawAd.AdOpened += HandleAdOpened;

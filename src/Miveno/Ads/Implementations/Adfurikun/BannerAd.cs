@@ -56,7 +56,7 @@ namespace Miveno.Ads.Implementations.Adfurikun
 
             customSize = true;
             UnityUtility.UnityThread.Initialize();
-            index = UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.addCustomSizeAd(def.AdId1, x, y, AdfurikunUtility.AdSize.BANNER, AdfurikunBannerAd.AndroidTransition.NOTHING, false);
+            index = AdfurikunUtility.SharedInstance.addCustomSizeAd(def.AdId1, x, y, AdfurikunUtility.AdSize.BANNER, AdfurikunBannerAd.AndroidTransition.NOTHING, false);
         }
 
         private static int GetOrCreateIndexForAd(AdfurikunBannerAd ad)
@@ -69,7 +69,7 @@ namespace Miveno.Ads.Implementations.Adfurikun
             // Registration happens once per key. Later banners with the same id and position reuse
             // the index, so hiding one hides all that share it.
             if(!indexes.ContainsKey(name))
-                indexes.Add(name,UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.RegisterBannerAd(ad, AdfurikunUtility.TestMode.PRODUCT));
+                indexes.Add(name,AdfurikunUtility.SharedInstance.RegisterBannerAd(ad, AdfurikunUtility.TestMode.PRODUCT));
 
             return indexes[name];
         }
@@ -88,15 +88,15 @@ namespace Miveno.Ads.Implementations.Adfurikun
         public void Show()
         {
             if (index == -1) return;
-            if (customSize) UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.showCustomSizeAd(index);
-            else UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.showBannerAd(index);
+            if (customSize) AdfurikunUtility.SharedInstance.showCustomSizeAd(index);
+            else AdfurikunUtility.SharedInstance.showBannerAd(index);
         }
 
         public void Hide()
         {
             if (index == -1) return;
-            if (customSize) UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.hideCustomSizeAd(index);
-            else UnityUtility.SingletonMonoBehaviour<AdfurikunUtility>.SharedInstance.hideBannerAd(index);
+            if (customSize) AdfurikunUtility.SharedInstance.hideCustomSizeAd(index);
+            else AdfurikunUtility.SharedInstance.hideBannerAd(index);
         }
     }
 }
