@@ -26,7 +26,7 @@ public abstract class BasePackage
 	}
 	
 	public void send() {
-		NetwrokManager.send(this);
+		NetworkManager.send(this);
 	}
 	
 	public void writeInt(int val) {

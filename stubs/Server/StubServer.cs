@@ -73,7 +73,7 @@ public static class StubServer
 		c.Response.Close();
 	}
 
-	/// <summary>Reads packages as NetwrokManager writes them: int32 id, int32 length, the bytes (little endian).</summary>
+	/// <summary>Reads packages as NetworkManager writes them: int32 id, int32 length, the bytes (little endian).</summary>
 	static void Receive(TcpClient client, TextWriter log)
 	{
 		using (client)

@@ -7,7 +7,7 @@ using System.Net.Sockets;
 /// Sends packages to the game server named by the setting GAME_SERVER ("host:port", default
 /// 127.0.0.1:5081): the id, the length and the bytes, little endian, one connection a package.
 /// </summary>
-public class NetwrokManager
+public class NetworkManager
 {
 	public static void send(BasePackage package) {
 		var address = Environment.GetEnvironmentVariable("GAME_SERVER");
