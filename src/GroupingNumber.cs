@@ -11,7 +11,7 @@ public class GroupingNumber {
 		_groups = groups;
 	}
 
-	public bool negateive {
+	public bool negative {
 		get { return _negative; }
 		set { _negative = value; }
 	}

@@ -40,7 +40,7 @@ public class RequirementPeopleCount : Requirement
 	
 	public override string GetDescription(Services services)
 	{
-		var peopless = services.GetService<Peoples>();
-		return string.Format("{0}{1}人", peopless.GetPeople(_people).displayName, _count);
+		var peoples = services.GetService<Peoples>();
+		return string.Format("{0}{1}人", peoples.GetPeople(_people).displayName, _count);
 	}
 }

@@ -30,7 +30,7 @@ public class RequirementUpgradeOwned : Requirement
 	
 	public override string GetDescription(Services services)
 	{
-		var upgradess = services.GetService<Upgrades>();
-		return string.Format ("{0}入手", upgradess.GetUpgrade(_upgrade).displayName);
+		var upgrades = services.GetService<Upgrades>();
+		return string.Format ("{0}入手", upgrades.GetUpgrade(_upgrade).displayName);
 	} 
 }

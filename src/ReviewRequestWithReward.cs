@@ -9,18 +9,18 @@ public class ReviewRequestWithReward : MonoBehaviour {
 	/// Stored as a string and read back with bool.Parse, defaulting to false when no answer exists
 	/// yet.
 	/// </summary>
-	public static bool reviewdOnCurrentVersion {
+	public static bool reviewedOnCurrentVersion {
 		get {
-			return bool.Parse (PlayerPrefs.GetString (reviewdOnCurrentVersionKey, bool.FalseString));
+			return bool.Parse (PlayerPrefs.GetString (reviewedOnCurrentVersionKey, bool.FalseString));
 		}
 		set {
-			PlayerPrefs.SetString (reviewdOnCurrentVersionKey, value.ToString ());
+			PlayerPrefs.SetString (reviewedOnCurrentVersionKey, value.ToString ());
 		}
 	}
 	/// <summary>
 	/// The key includes the version code, so every new version starts unanswered and can ask again.
 	/// </summary>
-	static string reviewdOnCurrentVersionKey {
+	static string reviewedOnCurrentVersionKey {
 		get {
 			return "reviewedOnVersion" + AndroidVersion.versionCode;
 		}
@@ -30,7 +30,7 @@ public class ReviewRequestWithReward : MonoBehaviour {
 	/// the caller a review flow has started.
 	/// </summary>
 	public bool ShowIfFirstTime (Action finished) {
-		if (reviewdOnCurrentVersion == false && !ReviewRequestWindow.isOpen) {
+		if (reviewedOnCurrentVersion == false && !ReviewRequestWindow.isOpen) {
 			
 			ShowAlways (finished);
 			return true;
@@ -45,11 +45,11 @@ public class ReviewRequestWithReward : MonoBehaviour {
 		}
 		// Each line of the text asset is one candidate message; a literal backslash-n inside a
 		// line becomes a line break.
-		string [] arr = messages.text.Split ('\n');
+		string [] lines = messages.text.Split ('\n');
 		
 		ReviewRequestWindow.Show (new ReviewRequestContext {
 			title = "レビューのお願い",
-			message = arr [UnityEngine.Random.Range (0, arr.Length)].Replace ("\\n", "\n"),
+			message = lines [UnityEngine.Random.Range (0, lines.Length)].Replace ("\\n", "\n"),
 			rate = "レビューを書く",
 			remind = "断る", 
 			decline = "もう表示しない",
@@ -57,7 +57,7 @@ public class ReviewRequestWithReward : MonoBehaviour {
 			// Remind leaves the flag unset so the request can reappear; Rated and Never silence it
 			// for this version.
 			if (r == ReviewRequestWindow.UserResponse.Rated || r == ReviewRequestWindow.UserResponse.Never) {
-				reviewdOnCurrentVersion = true;
+				reviewedOnCurrentVersion = true;
 			}
 			
 			// Called for every response, so the caller is always told the window closed.

@@ -11,7 +11,7 @@ public abstract class SNSButton : NGUIButtonListener
     public string message = string.Empty;
     public Texture2D texture;
 
-    public event Action OnPostSucceded = null;
+    public event Action OnPostSucceeded = null;
 	public event Action OnPostFailed = null;
 
 	/// <summary>
@@ -61,7 +61,7 @@ public abstract class SNSButton : NGUIButtonListener
 
 		if (success)
 		{
-			OnPostSucceded.SafeInvoke();
+			OnPostSucceeded.SafeInvoke();
 		}
 		else
 		{

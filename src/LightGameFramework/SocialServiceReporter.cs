@@ -15,7 +15,7 @@ namespace LightGameFramework
 			service = GetComponent<SNSButton>();
 			if (service != null)
 			{
-				service.OnPostSucceded += OnPostSucceeded;
+				service.OnPostSucceeded += OnPostSucceeded;
 				service.OnPostFailed += OnPostFailed;
 			}
 		}
@@ -24,7 +24,7 @@ namespace LightGameFramework
 		{
 			if (service != null)
 			{
-				service.OnPostSucceded -= OnPostSucceeded;
+				service.OnPostSucceeded -= OnPostSucceeded;
 				service.OnPostFailed -= OnPostFailed;
 			}
 		}
