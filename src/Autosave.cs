@@ -38,9 +38,9 @@ public class Autosave : MonoBehaviour
 
 		// Flags are cleared only after every save has returned, so a save that throws leaves them
 		// set and the next frame retries.
-		foreach (var file in items)
+		foreach (var data in items)
 		{
-			file.MarkAsUnchanged();
+			data.MarkAsUnchanged();
 		}
 	}
 }

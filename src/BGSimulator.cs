@@ -5,7 +5,7 @@ using System;
 public class BGSimulator : MonoBehaviour {
 	public Services services;
 	BGSimulatorResult _result;
-	bool _isLoggingIn;
+	bool _isLoggedIn;
 
 	public BGSimulatorResult result {
 		get { return _result; }
@@ -30,10 +30,10 @@ public class BGSimulator : MonoBehaviour {
 	void OnLogIn(){
 		// Start and an unpause can both fire on launch; the flag keeps income from being paid
 		// twice.
-		if( _isLoggingIn ){
+		if( _isLoggedIn ){
 			return;
 		}
-		_isLoggingIn = true;
+		_isLoggedIn = true;
 
 		Debug.Log( "OnLogIn", this );
 
@@ -49,14 +49,14 @@ public class BGSimulator : MonoBehaviour {
 	void OnLogOut(){
 		// Only a session that logged in records a logout, so a quit after a pause does not move
 		// the stamp.
-		if( !_isLoggingIn ){
+		if( !_isLoggedIn ){
 			return;
 		}
 		Debug.Log( "OnLogOut", this );
 		var stats = services.GetService<StatsData>();
 		// Stored in UTC so that local clock zone changes do not alter the elapsed time.
 		stats.logout = DateTime.UtcNow;
-		_isLoggingIn = false;
+		_isLoggedIn = false;
 	}
 
 	BGSimulatorResult Simulate(DateTime startTime, DateTime endTime){

@@ -63,11 +63,11 @@ public static class DebuClickerDictionaryExtensions {
 	{
 		// A key present with a null value and a missing key both give null unless the default
 		// factory returns a date.
-		var binaryStr = dict.GetValueOrDefault(
+		var binary = dict.GetValueOrDefault(
 			key,
 			()=> defaultValue()?.ToBinary() );
-		if( binaryStr != null ){
-			return DateTime.FromBinary( Convert.ToInt64( binaryStr ) );
+		if( binary != null ){
+			return DateTime.FromBinary( Convert.ToInt64( binary ) );
 		}
 		return null;
 	}

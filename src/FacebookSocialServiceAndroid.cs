@@ -18,7 +18,7 @@ public class FacebookSocialServiceAndroid : ISocialService, ISocialServiceWithIm
 		fb.addEventListener("authentication_failed", OnAuthFailed);
 		fb.addEventListener("post_succeeded", OnPostSuccess);
 		fb.addEventListener("post_failed", OnPostFailed);
-		(fb as SPFacebook).Init();
+		fb.Init();
 	}
 
 	/// <summary>
@@ -98,10 +98,10 @@ public class FacebookSocialServiceAndroid : ISocialService, ISocialServiceWithIm
 	void OnAuthSuccess()
 	{
 		// Cleared before invoking, so a repeated auth event cannot run the post twice.
-		var onFinish = onAuthFinish;
+		var pendingPost = onAuthFinish;
 		onAuthFinish = null;
 
-		onFinish.SafeInvoke();
+		pendingPost.SafeInvoke();
 	}
 
 	void OnAuthFailed()

@@ -27,8 +27,8 @@ public class Fukidashi : MonoBehaviour
     public Texture2D banner;
 
     // SNS
-    private const int labelBottomAnchor1 = 50;
-    private const int labelBottomAnchor2 = 100;
+    private const int labelBottomAnchorDefault = 50;
+    private const int labelBottomAnchorWithSnsUI = 100;
     private ISocialServiceWithImageSupport _twitter;
     private ISocialServiceWithImageSupport _facebook;
     private ISocialService _line;
@@ -41,7 +41,7 @@ public class Fukidashi : MonoBehaviour
     {
         get
         {
-            char c = (_fullText)[_charIndex - 1];
+            char c = _fullText[_charIndex - 1];
             if (c == '。' || c == '、' || c == '！' || c == '？')
             {
                 return 0.8f;
@@ -64,7 +64,7 @@ public class Fukidashi : MonoBehaviour
             int e = _charIndex;
             for(; e < _fullText.Length; e++)
             {
-                if ((_fullText)[e] != '\n')
+                if (_fullText[e] != '\n')
                 {
                     break;
                 }
@@ -80,7 +80,7 @@ public class Fukidashi : MonoBehaviour
     /// </summary>
     public void Show(string text, bool showSnsUI, bool showCloseButton = true)
     {
-        label.bottomAnchor.absolute = labelBottomAnchor1;
+        label.bottomAnchor.absolute = labelBottomAnchorDefault;
         closeButton.alpha = 0;
         snsUI.alpha = 0;
         gameObject.SetActive(true);
@@ -129,9 +129,9 @@ public class Fukidashi : MonoBehaviour
                 {
                     // Read the count before advancing _charIndex, since both the substring length
                     // and the interval depend on the old index.
-                    int num = typingCharCount;
-                    label.text = _fullText.Substring(0, _charIndex + num);
-                    _charIndex += num;
+                    int charCount = typingCharCount;
+                    label.text = _fullText.Substring(0, _charIndex + charCount);
+                    _charIndex += charCount;
                     _timer.Restart(typingInterval);
                 }
             }
@@ -230,8 +230,8 @@ public class Fukidashi : MonoBehaviour
             {
                 // 下部のテキスト欄を広げ、SNSボタンと閉じるボタンを表示
                 iTween.ValueTo(gameObject, new Hashtable{
-                    { "from", (float)labelBottomAnchor1},
-                    { "to", (float)labelBottomAnchor2},
+                    { "from", (float)labelBottomAnchorDefault},
+                    { "to", (float)labelBottomAnchorWithSnsUI},
                     { "time", 0.5f},
                     { "easetype", iTween.EaseType.easeInOutQuad},
                     { "onupdate", "UpdateFukidashiBottomAnchor"}
@@ -261,8 +261,8 @@ public class Fukidashi : MonoBehaviour
     string GetSNSMessage(int? maxLength = null)
     {
         string debuClickerUrl = "http://app.example/lg/dpj";
-        string message = "意識の高いデブ";
-        var appendix = " #" + message + " " + debuClickerUrl;
+        string hashtag = "意識の高いデブ";
+        var appendix = " #" + hashtag + " " + debuClickerUrl;
         var sb = new StringBuilder();
 
         // 吹き出しに表示されているテキスト

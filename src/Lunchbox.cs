@@ -52,27 +52,27 @@ public class Lunchbox : MonoBehaviour
 			if (content is LunchboxContentKcal) {
 				var kcalContent = (LunchboxContentKcal)content;
 				var income = Services.main.GetService<Income>();
-				// Bonus is income per second times x, e.g. 50 kcal/s with x = 120 gives 6000 kcal.
-				BigInteger kcal = income.income * kcalContent.x;
+				// Bonus is income per second times incomeSeconds, e.g. 50 kcal/s for 120 s gives 6000 kcal.
+				BigInteger kcal = income.income * kcalContent.incomeSeconds;
 				dialog.SetKcalBonus(kcal);
 			}
 			else if (content is LunchboxContentEatingProduction) {
-				var kcalContent = (LunchboxContentEatingProduction)content;
+				var boostContent = (LunchboxContentEatingProduction)content;
 				dialog.SetMultiplierBonus(
 					string.Format(
 						"{0}秒間タップの生産量{1}倍",
-						Mathf.RoundToInt(kcalContent.duration),
-						Mathf.RoundToInt(kcalContent.multiplier)
+						Mathf.RoundToInt(boostContent.duration),
+						Mathf.RoundToInt(boostContent.multiplier)
 					)
 				);
 			}
 			else if (content is LunchboxContentIncomeAndEatingProduction) {
-				var kcalContent = (LunchboxContentIncomeAndEatingProduction)content;
+				var boostContent = (LunchboxContentIncomeAndEatingProduction)content;
 				dialog.SetMultiplierBonus(
 					string.Format(
 						"{0}秒間タップと自動生産量{1}倍",
-						Mathf.RoundToInt(kcalContent.duration),
-						Mathf.RoundToInt(kcalContent.multiplier)
+						Mathf.RoundToInt(boostContent.duration),
+						Mathf.RoundToInt(boostContent.multiplier)
 					)
 				);
 			}
@@ -97,7 +97,7 @@ public class Lunchbox : MonoBehaviour
 		if (content is LunchboxContentKcal) {
 			var kcalContent = (LunchboxContentKcal)content;
 			var income = services.GetService<Income>();
-			BigInteger kcal = income.income * kcalContent.x;
+			BigInteger kcal = income.income * kcalContent.incomeSeconds;
 			var generator = services.GetService<ProductionTextGenerator>();
 			var go = generator.Create(kcal, transform.parent, new Vector3(0f, 0.4f, 0f), 1f, 100f);
 			go.transform.localScale = new Vector3(2f, 2f, 1f);
@@ -109,11 +109,11 @@ public class Lunchbox : MonoBehaviour
 	{
 		// Weighted pick: subtract weights until the remainder goes negative. With weights
 		// 30,15,... a roll of 40 lands on the second entry.
-		int i = UnityEngine.Random.Range(0, _totalWeight);
+		int roll = UnityEngine.Random.Range(0, _totalWeight);
 
 		foreach (var content in contents) {
-			i -= content.weight;
-			if (i < 0)
+			roll -= content.weight;
+			if (roll < 0)
 				return content;
 		}
 
@@ -139,15 +139,15 @@ public abstract class LunchboxContent
 
 public class LunchboxContentKcal : LunchboxContent
 {
-	public LunchboxContentKcal(int weight, int videoBaseProbability, int x)
+	public LunchboxContentKcal(int weight, int videoBaseProbability, int incomeSeconds)
 		: base(weight, videoBaseProbability)
 	{
-		_x = x;
+		_incomeSeconds = incomeSeconds;
 	}
 
-	public int x { get { return _x; } }
+	public int incomeSeconds { get { return _incomeSeconds; } }
 
-	private int _x;
+	private int _incomeSeconds;
 }
 
 public class LunchboxContentEatingProduction : LunchboxContent

@@ -29,8 +29,8 @@ public class LunchboxScheduler : MonoBehaviour
 	private void Update()
 	{
 		if (_timer.isZero) {
-			int probability = Random.Range(0, 100);
-			if (probability < lunchboxPercentProbability) {
+			int roll = Random.Range(0, 100);
+			if (roll < lunchboxPercentProbability) {
 				// Cancels the old hide task so it cannot hide a lunchbox shown again.
 				if (_killLunchbox != null)
 					_killLunchbox.Cancel();

@@ -20,9 +20,9 @@ public class OtherAppsButton : MonoBehaviour
 		}
 		else if (Application.platform == RuntimePlatform.Android) {
 			APUnityPlugin.ShowAppliPromotionWall(string.Empty, false, false);
-			var script = GameObject.FindWithTag("ShowPopupOnReboot").GetComponent<ShowPopupOnReboot>();
+			var showPopupOnReboot = GameObject.FindWithTag("ShowPopupOnReboot").GetComponent<ShowPopupOnReboot>();
 			// Leaving for the wall on Android would otherwise show the reboot popup on return.
-			script.ignoreNextReboot = true;
+			showPopupOnReboot.ignoreNextReboot = true;
 		}
 	}
 }

@@ -67,7 +67,7 @@ public class People
 		{
 			// The multiplier is the largest matching upgrade, not a product; e.g. owned ×2 and ×3
 			// give ×3.
-			return baseKPS * (BigInteger)GetKPSMultiplier();
+			return baseKPS * GetKPSMultiplier();
 		}
 	}
 	
@@ -75,7 +75,7 @@ public class People
 	{
 		get
 		{
-			return kpsPerPerson * (BigInteger)count;
+			return kpsPerPerson * count;
 		}
 	}
 	
@@ -83,12 +83,12 @@ public class People
 	{
 		get
 		{
-			BigInteger multiplier = allKPSOfPersons;
+			BigInteger kps = allKPSOfPersons;
 			// Adds the hero-level percent, and integer division truncates: 150 × 120 / 100 = 180.
-			multiplier *= (100+ HeroLevel.GetCurrentHeroLevel(Services.main.GetService<Upgrades>()).kpsPercentMultiplier);
-			multiplier /= 100;
+			kps *= (100+ HeroLevel.GetCurrentHeroLevel(Services.main.GetService<Upgrades>()).kpsPercentMultiplier);
+			kps /= 100;
 			
-			return multiplier;
+			return kps;
 		}
 	}
 	
@@ -158,9 +158,9 @@ public class People
 			return false;
 		}
 		
-		var data = _services.GetService<KcalData>();
+		var kcalData = _services.GetService<KcalData>();
 		// The count rises only when the spend succeeds, and is priced before it increments.
-		if (data != null && data.Spend(GetCurrentCost()) == true)
+		if (kcalData != null && kcalData.Spend(GetCurrentCost()) == true)
 		{
 			_data.count++;
 			return true;

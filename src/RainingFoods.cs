@@ -32,11 +32,11 @@ public class RainingFoods : MonoBehaviour
 	{
 		// Only foods whose local y lies in 0..500 can be eaten; with none in that band, nothing
 		// happens.
-		RainingFood[] foods = _foods.
+		RainingFood[] edibleFoods = _foods.
 									Where (food => food.transform.localPosition.y >= 0 && food.transform.localPosition.y <= 500).
 									ToArray ();
-		if (foods.Length >= 1) {
-			RainingFood food = foods [UnityEngine.Random.Range (0, foods.Length)];
+		if (edibleFoods.Length >= 1) {
+			RainingFood food = edibleFoods [UnityEngine.Random.Range (0, edibleFoods.Length)];
 			_foods.Remove (food);
 			Destroy (food.gameObject);
 		}
@@ -46,7 +46,7 @@ public class RainingFoods : MonoBehaviour
 	{
 		// Width assumes a screen height of 1136 units; e.g. a 1136x640 screen gives ratio 1.775
 		// and width 640, so x spans -320..320.
-		float ratio = ((float)Screen.height) / ((float)Screen.width);
+		float ratio = (float)Screen.height / Screen.width;
 		float width = 1136 / ratio;
 		RainingFood food = (RainingFood)Instantiate (foodPrefab);
 		food.transform.SetParent (this.transform, false);
@@ -79,9 +79,9 @@ public class RainingFoods : MonoBehaviour
 											ToList ();
 		// Onigiri is always added, so the list is never empty even when no people are owned.
 		names.Add ("onigiri");
-		string name = names [UnityEngine.Random.Range (0, names.Count)];
+		string spriteName = names [UnityEngine.Random.Range (0, names.Count)];
 		UISprite sprite = food.GetComponent<UISprite> ();
-		sprite.spriteName = name;
+		sprite.spriteName = spriteName;
 		sprite.MakePixelPerfect ();
 
 		// 奥行きを作る

@@ -26,22 +26,22 @@ public class ScrollableHeaders : MonoBehaviour
 
 	void LateUpdate ()
 	{
-		Transform topHeader = null;
-		// Headers are walked from last to first, so topHeader is always the header just below the
+		Transform lowerHeader = null;
+		// Headers are walked from last to first, so lowerHeader is always the header just below the
 		// current one.
 		for (int i = headers.Length - 1; i >= 0; i--) {
 			var header = headers [i];
 			header.position = scrollView.transform.position + _relativePositions [header];
 			// When the lower header nears the top, this one is pushed up above it, so the lower
 			// header takes the top slot.
-			if (topHeader != null && topHeader.localPosition.y >= -headerHeight) {
-				header.localPosition = topHeader.localPosition + Vector3.up * headerHeight;
+			if (lowerHeader != null && lowerHeader.localPosition.y >= -headerHeight) {
+				header.localPosition = lowerHeader.localPosition + Vector3.up * headerHeight;
 			} else if (header.localPosition.y > 0.0f) {
 				Vector3 pos = header.localPosition;
 				pos.y = 0.0f;
 				header.localPosition = pos;
 			}
-			topHeader = header;
+			lowerHeader = header;
 		}
 	}
 }

@@ -25,7 +25,7 @@ public class TutorialStoryState : MonoBehaviour, IState
     {
         get
         {
-            char c = (_fullText)[_charIndex - 1];
+            char c = _fullText[_charIndex - 1];
             if (c == '。' || c == '、' || c == '！' || c == '？')
             {
                 return 1;
@@ -47,7 +47,7 @@ public class TutorialStoryState : MonoBehaviour, IState
             int e = _charIndex;
             for (; e < _fullText.Length; e++)
             {
-                if ((_fullText)[e] != '\n')
+                if (_fullText[e] != '\n')
                 {
                     break;
                 }
@@ -93,9 +93,9 @@ public class TutorialStoryState : MonoBehaviour, IState
             // 本文を1文字ずつ表示
             if (_timer.isZero)
             {
-                int num = typingCharCount;
-                storyLabel.text = _fullText.Substring(0, _charIndex + num);
-                _charIndex += num;
+                int charCount = typingCharCount;
+                storyLabel.text = _fullText.Substring(0, _charIndex + charCount);
+                _charIndex += charCount;
                 _timer.Restart(typingInterval);
             }
         }

@@ -15,10 +15,8 @@ public class TwitterSocialServiceAndroid : ISocialService, ISocialServiceWithIma
 		tw.addEventListener("post_succeeded", OnPostSuccess);
 		tw.addEventListener("post_failed", OnPostFailed);
 
-		var settings = UnityUtility.SingletonScriptableObject<LightGameFrameworkSettings>.Instance;
-		var APIkey = settings.twitterAPIKey;
-		var APISecret = settings.twitterAPISecret;
-		tw.Init(APIkey, APISecret);
+		var settings = LightGameFrameworkSettings.Instance;
+		tw.Init(settings.twitterAPIKey, settings.twitterAPISecret);
 	}
 
 	~TwitterSocialServiceAndroid()
@@ -66,10 +64,10 @@ public class TwitterSocialServiceAndroid : ISocialService, ISocialServiceWithIma
 	void OnAuthSuccess()
 	{
 		// Cleared before invoking, so a repeated auth event cannot post twice.
-		var onFinish = onAuthFinish;
+		var pendingPost = onAuthFinish;
 		onAuthFinish = null;
 
-		onFinish.SafeInvoke();
+		pendingPost.SafeInvoke();
 	}
 
 	void OnAuthFail()

@@ -57,8 +57,8 @@ public class Upgrade
 		{
 			return false;
 		}
-		var kcal = _services.GetService<KcalData>();
-		if (kcal != null && kcal.Spend(cost))
+		var kcalData = _services.GetService<KcalData>();
+		if (kcalData != null && kcalData.Spend(cost))
 		{
 			_data.owned = true;
 			return true;
