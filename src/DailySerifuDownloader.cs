@@ -53,10 +53,9 @@ public class DailySerifuDownloader : MonoBehaviour {
 			www = new WWW( url );
 			yield return www;
 
-			var error = (www.error != null);
 			// On error the previous text, or "--", stays and the time is not stamped, so the next
 			// resume retries.
-			if( !error ){
+			if( www.error == null ){
 				_text = www.text;
 				_lastUpdated = jstNow;
 			}

@@ -203,9 +203,9 @@ public class PeopleControl : Control
         GUILayout.Label("ベースコスト: " + BigIntegerFormatter.FormatToString(_people.baseCost));
         GUILayout.Label("ベースKPS: " + BigIntegerFormatter.FormatToString(_people.baseKPS));
         // ボタン
-        Requirement requirement = null;
+        var requirement = _people.GetLockedRequirement();
         // A non-null locked requirement disables buying and shows the requirement's description.
-        if ((requirement = _people.GetLockedRequirement()) != null)
+        if (requirement != null)
         {
             GUI.enabled = false;
             GUILayout.Button(requirement.GetDescription(_services));

@@ -64,7 +64,7 @@ public class Hero : MonoBehaviour
 				yield return new WaitForSeconds(1f);
 				var downloader = Services.main.GetService<DailySerifuDownloader>();
 				// The downloader reports "--" until its text arrives; this loop waits for that.
-				while (downloader.text == "--")
+				while (downloader.text == DailySerifuDownloader.defaultText)
 					yield return null;
 				yield return ShowSerifu(downloader.text, true, true);
 				_showDailySerifu = false;

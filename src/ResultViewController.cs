@@ -18,7 +18,6 @@ public class ResultViewController : LightGameViewControllerBase
 	{
 		// Stored as float for Score while the label formats the original double.
 		this.score = (float)score;
-		var text = string.Format(format, score);
-		scoreLabel.text = text;
+		scoreLabel.text = string.Format(format, score);
 	}
 }

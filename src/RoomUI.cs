@@ -43,7 +43,7 @@ public class RoomUI : MonoBehaviour
 		if (index < 8) {
 			// Slot centres sit at half steps, e.g. index 0 gives x = 0.5, so the first person
 			// stands at -300 + 75 * 0.5 = -262.5.
-			PutDebu (frontDebuPrefab, frontFoodPrefab, this.frontTable, -300.0f, 600.0f, (index + 1) - 0.5f, -10.0f, 8);
+			PutDebu (frontDebuPrefab, frontFoodPrefab, frontTable, -300.0f, 600.0f, (index + 1) - 0.5f, -10.0f, 8);
 		} else if (index < 15) {
 			PutDebu (backDebuPrefab, backFoodPrefab, backTable, -262.5f, 525.0f, (index - 8 + 1) - 0.5f, 35.0f, 7);
 		}

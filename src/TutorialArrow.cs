@@ -16,7 +16,7 @@ public class TutorialArrow : MonoBehaviour
 	public void Show (Vector3 offset)
 	{
 		sprite.enabled = true;
-		this._offset = offset;
+		_offset = offset;
 	}
 
 	public void Show ()
@@ -37,7 +37,7 @@ public class TutorialArrow : MonoBehaviour
 
 	public void ShowWithSnap (Transform t, Vector3 offset)
 	{
-		this._target = t;
+		_target = t;
 		Show (offset);
 	}
 
@@ -62,7 +62,7 @@ public class TutorialArrow : MonoBehaviour
 				_teleport = false;
 			} else {
 				// Later frames glide toward a moving target over about 0.2 seconds.
-				transform.position = Vector3.SmoothDamp (this.transform.position, _target.position, ref _velocity, 0.2f);
+				transform.position = Vector3.SmoothDamp (transform.position, _target.position, ref _velocity, 0.2f);
 			}
 
 		}

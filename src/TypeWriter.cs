@@ -6,7 +6,7 @@ public class TypeWriter : MonoBehaviour
 		get {
 			// Finished once the label holds all of the text; an empty fullText counts as done only
 			// if the label is empty too.
-			return this.label.text == fullText;
+			return label.text == fullText;
 		}
 	}
 	public UILabel label;
