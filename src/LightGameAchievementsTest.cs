@@ -73,7 +73,7 @@ public partial class LightGameAchievementsTest : MonoBehaviour
     {
         bool _isWrongTypeOnWrongType = TestThrows<LightGameAchievements.LightGameAchievementIsWrongTypeException> (() => {
             // Accessing with wrong type
-            LightGameProgressAchievement _getCorrectType = LightGameAchievements.GetAchievement<LightGameProgressAchievement> ("a1");
+            LightGameProgressAchievement _getWrongType = LightGameAchievements.GetAchievement<LightGameProgressAchievement> ("a1");
         });
 
         bool _isWrongTypeOnCorrectType = TestThrows<LightGameAchievements.LightGameAchievementIsWrongTypeException> (() => {

@@ -52,8 +52,8 @@ public class LightGameBooleanAchievement : LightGameAchievementBase
     public override void LoadStatus ()
     {
         // A missing key reads as 0. Any stored value other than 1 loads as locked.
-        int lockedAsInt = PlayerPrefs.GetInt (PlayerPrefsSavePath, 0);
-        unlocked = (lockedAsInt == 1) ? true : false;
+        int unlockedAsInt = PlayerPrefs.GetInt (PlayerPrefsSavePath, 0);
+        unlocked = unlockedAsInt == 1;
     }
 
     /// <summary>Saves the achievement.</summary>
@@ -62,7 +62,7 @@ public class LightGameBooleanAchievement : LightGameAchievementBase
     {
         // Stored as 1 or 0 because PlayerPrefs has no boolean type. LoadStatus treats only 1 as
         // unlocked.
-        int unlockedAsInt = (unlocked) ? 1 : 0;
+        int unlockedAsInt = unlocked ? 1 : 0;
         PlayerPrefs.SetInt (PlayerPrefsSavePath, unlockedAsInt);
     }
 }

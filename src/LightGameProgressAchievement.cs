@@ -56,7 +56,7 @@ public class LightGameProgressAchievement : LightGameAchievementBase
             // Example: 60 of 70 gives about 0.857, and 1059 of 70 gives about 15.1 before clamping
             // and 1.0 after. Float division by a zero target yields infinity or NaN rather than
             // throwing.
-            var zeroToOne = ((float)CurrentProgress / (float)TargetProgress);
+            var zeroToOne = (float)CurrentProgress / (float)TargetProgress;
             return Mathf.Clamp01 (zeroToOne);
         }
     }
@@ -73,7 +73,7 @@ public class LightGameProgressAchievement : LightGameAchievementBase
         }
 
         // If it's already unlocked, don't fire off the event again. Just run the updated function.
-        var persistentlyLocked = IsUnlocked;
+        var wasUnlocked = IsUnlocked;
 
         // Update progress with what we got from the parameter
         CurrentProgress += progress;
@@ -84,7 +84,7 @@ public class LightGameProgressAchievement : LightGameAchievementBase
         OnUpdated ();
 
         // Unlocked if we've hit the target
-        if (IsUnlocked && !persistentlyLocked) {
+        if (IsUnlocked && !wasUnlocked) {
             // Only do this if it's wasn't unlocked already
             OnUnlocked ();
         }
@@ -102,7 +102,7 @@ public class LightGameProgressAchievement : LightGameAchievementBase
         }
 
         // If it's already unlocked, don't fire off the event again. Just run the updated function.
-        var persistentlyLocked = IsUnlocked;
+        var wasUnlocked = IsUnlocked;
 
         // Update progress with what we got from the parameter
         CurrentProgress = progress;
@@ -113,7 +113,7 @@ public class LightGameProgressAchievement : LightGameAchievementBase
         OnUpdated ();
 
         // Unlocked if we've hit the target
-        if (IsUnlocked && !persistentlyLocked) {
+        if (IsUnlocked && !wasUnlocked) {
             // Only do this if it's wasn't unlocked already
             OnUnlocked ();
         }
@@ -124,8 +124,7 @@ public class LightGameProgressAchievement : LightGameAchievementBase
     {
         // A missing key loads as 0. The stored total is taken as is, so a value at or above the
         // target loads as unlocked without raising Unlocked.
-        int progress = PlayerPrefs.GetInt (PlayerPrefsSavePath, 0);
-        CurrentProgress = progress;
+        CurrentProgress = PlayerPrefs.GetInt (PlayerPrefsSavePath, 0);
     }
 
     /// <summary>Saves the achievement.</summary>
@@ -134,7 +133,6 @@ public class LightGameProgressAchievement : LightGameAchievementBase
     {
         // Stores the raw total rather than a clamped value, so overshoot past the target survives
         // a reload.
-        int currentProgress = CurrentProgress;
-        PlayerPrefs.SetInt (PlayerPrefsSavePath, currentProgress);
+        PlayerPrefs.SetInt (PlayerPrefsSavePath, CurrentProgress);
     }
 }

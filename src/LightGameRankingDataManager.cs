@@ -64,11 +64,8 @@ public class LightGameRankingDataManager : MonoBehaviour
 	/// </summary>
 	void SortHiScores()
 	{
-		hiScoreData.Sort((HiScoreInfo user1o, HiScoreInfo user2o) =>
+		hiScoreData.Sort((HiScoreInfo user1, HiScoreInfo user2) =>
 		{
-			var user1 = user1o;
-			var user2 = user2o;
-
 			if (user1.score == user2.score)
 			{
 				return 0;

@@ -89,8 +89,8 @@ namespace UnityUtility
 			{
 				AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 				AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-				AndroidJavaObject context = currentActivity.Call<AndroidJavaObject> ("getResources");
-				AndroidJavaObject configuration = context.Call<AndroidJavaObject>("getConfiguration");
+				AndroidJavaObject resources = currentActivity.Call<AndroidJavaObject> ("getResources");
+				AndroidJavaObject configuration = resources.Call<AndroidJavaObject>("getConfiguration");
 				screenLayout = configuration.Get<int>("screenLayout");
 			}
 			catch 
@@ -131,13 +131,13 @@ namespace UnityUtility
 			// Set before the Java calls, so if any of them throws, later calls return 1 instead of
 			// retrying.
 			ratioCache = 1;
-			AndroidJavaClass actClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject act = actClass.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaObject wind = act.Call<AndroidJavaObject>("getWindowManager");
-			AndroidJavaObject windManager = wind.Call<AndroidJavaObject>("getDefaultDisplay");
+			AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaObject windowManager = currentActivity.Call<AndroidJavaObject>("getWindowManager");
+			AndroidJavaObject display = windowManager.Call<AndroidJavaObject>("getDefaultDisplay");
 			AndroidJavaObject metrics = new AndroidJavaObject("android.util.DisplayMetrics");
 
-			windManager.Call("getMetrics", new object[]{metrics});
+			display.Call("getMetrics", new object[]{metrics});
 			// Android density is dpi / 160, e.g. 2.0 on a 320 dpi display.
 			ratioCache = metrics.Get<float>("density");
 			return ratioCache;

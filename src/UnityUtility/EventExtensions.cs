@@ -9,16 +9,14 @@ namespace UnityUtility
 		/// </summary>
 		public static void SafeInvoke(this Action action)
 		{
-			Action handler = action;
-			if (handler != null)
-				handler();
+			if (action != null)
+				action();
 		}
 
 		public static void SafeInvoke<T>(this Action<T> action, T arg)
 		{
-			Action<T> handler = action;
-			if (handler != null)
-				handler(arg);
+			if (action != null)
+				action(arg);
 		}
 	}
 }

@@ -71,10 +71,10 @@ namespace UnityUtility
 		void PlaceObjectIntoPool(GameObject obj)
 		{
 			if(setInactiveOnReturn)
-				obj.gameObject.SetActive(false);
+				obj.SetActive(false);
 
-			pool.Enqueue(obj.gameObject);
-			obj.transform.parent = gameObject.transform;
+			pool.Enqueue(obj);
+			obj.transform.parent = transform;
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace UnityUtility
 		public static Ti GetInterface<Ti>(this Component cmp) where Ti : class
 		{
 			// The as cast yields null when no component implements Ti.
-			return (cmp.GetComponent(typeof(Ti)) as Ti);
+			return cmp.GetComponent(typeof(Ti)) as Ti;
 		}
 
 		public static Ti[] GetInterfaces<Ti>(this Component cmp) where Ti : class
@@ -24,7 +24,7 @@ namespace UnityUtility
 		public static Ti GetInterfaceInChildren<Ti>(this Component cmp) where Ti : class
 		{
 			// GetComponentInChildren checks the object itself first and skips inactive children.
-			return (cmp.GetComponentInChildren(typeof(Ti)) as Ti);
+			return cmp.GetComponentInChildren(typeof(Ti)) as Ti;
 		}
 
 		public static Ti[] GetInterfacesInChildren<Ti>(this Component cmp) where Ti : class
@@ -35,7 +35,7 @@ namespace UnityUtility
 
 		public static Ti GetInterface<Ti>(this GameObject go) where Ti : class
 		{
-			return (go.GetComponent(typeof(Ti)) as Ti);
+			return go.GetComponent(typeof(Ti)) as Ti;
 		}
 
 		public static Ti[] GetInterfaces<Ti> (this GameObject go) where Ti : class
@@ -46,7 +46,7 @@ namespace UnityUtility
 
 		public static Ti GetInterfaceInChildren<Ti>(this GameObject go) where Ti : class
 		{
-			return (go.GetComponentInChildren(typeof(Ti)) as Ti);
+			return go.GetComponentInChildren(typeof(Ti)) as Ti;
 		}
 
 		public static Ti[] GetInterfacesInChildren<Ti>(this GameObject go) where Ti : class
@@ -64,7 +64,7 @@ namespace UnityUtility
 			Component[] comps = Array.FindAll(components, component => component is Ti);
 			var requestedInterfaces = new Ti[comps.Length];
 			for(int i = 0; i < comps.Length; i++)
-				requestedInterfaces[i] = (comps[i] as Ti);
+				requestedInterfaces[i] = comps[i] as Ti;
 
 			return requestedInterfaces;
 		}
