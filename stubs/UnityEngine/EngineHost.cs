@@ -117,7 +117,7 @@ namespace UnityEngine
 		/// <summary>Runs whole frames until that much unscaled frame time has passed (so it ends while paused too).</summary>
 		public static void RunSeconds(float seconds)
 		{
-			double end = Time.unscaledTimeD + seconds - 1e-6;
+			double end = Time.unscaledTimeD + seconds - Eps;
 			while (Time.unscaledTimeD < end) Frame();
 		}
 

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	internal static class Serialization
 	{
-		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		const BindingFlags DeclaredMembers = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static readonly Dictionary<Type, FieldInfo[]> fields = new Dictionary<Type, FieldInfo[]>();
 
@@ -26,7 +26,7 @@ namespace UnityEngine
 			{
 				ms = new MethodInfo[0];
 				for (var t = target.GetType(); t != null && ms.Length == 0; t = t.BaseType)
-					ms = t.GetMethods(Fields).Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.ContainsGenericParameters).ToArray();
+					ms = t.GetMethods(DeclaredMembers).Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.ContainsGenericParameters).ToArray();
 				methods[key] = ms;
 			}
 			if (ms.Length == 0) return false;
@@ -72,7 +72,7 @@ namespace UnityEngine
 			if (fields.TryGetValue(type, out r)) return r;
 			var list = new List<FieldInfo>();
 			for (var t = type; t != null && t != typeof(Object) && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
-				list.InsertRange(0, t.GetFields(Fields).Where(f => !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false)
+				list.InsertRange(0, t.GetFields(DeclaredMembers).Where(f => !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false)
 					&& (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && IsSerializable(f.FieldType)));
 			return fields[type] = list.ToArray();
 		}
