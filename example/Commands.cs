@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Commands
 {
-	/// <summary>Runs one typed command (see DESIGN.md "The start"); false after quit.</summary>
+	/// <summary>Runs one typed command (see the README); false after quit.</summary>
 	public static bool Execute(string line, TextWriter output)
 	{
 		var w = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);

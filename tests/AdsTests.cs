@@ -26,7 +26,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A1_BannerUsesTheRowForPlatformAndLanguage()
+	public void BannerUsesTheRowForPlatformAndLanguage()
 	{
 		var culture = CultureInfo.CurrentUICulture;
 		try
@@ -45,7 +45,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A1_NoRowForAnotherPlatform()
+	public void NoRowForAnotherPlatform()
 	{
 		World.New("IPhonePlayer");
 		Assert.Null(AdSettings.SharedInstance.GetCase("Banner"));
@@ -55,7 +55,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A1_CsvReaderQuotingAndErrors()
+	public void CsvReaderQuotingAndErrors()
 	{
 		World.New();
 		var rows = CSVHelper.ReadAllValuesFromString("a,\"b,c\nd\",e\n\nx\"\"y,\n,\n\"q\"\"r\",\"\"\nlast");
@@ -65,7 +65,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A2_BannersAndInterstitialsOfEachNetwork()
+	public void BannersAndInterstitialsOfEachNetwork()
 	{
 		World.New();
 		GameObject google = null;
@@ -91,7 +91,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A2_AdFactoryPerNetwork()
+	public void AdFactoryPerNetwork()
 	{
 		World.New();
 		Func<AdNetworks, string, string, AdDef> def = (n, id1, id2) => new AdDef { NetworkType = n, AdId1 = id1, AdId2 = id2 };
@@ -150,7 +150,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A3_GoogleAdsBySettingsIndex()
+	public void GoogleAdsBySettingsIndex()
 	{
 		World.New();
 		GameObject banner = null;
@@ -184,7 +184,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A3_InterstitialCachingAndFailure()
+	public void InterstitialCachingAndFailure()
 	{
 		World.New();
 		var log = World.Log(() => Assert.Equal(1, Finished("GoogleAdsInterstitialAd", "adIndex", "0", "skipIfNotLoaded", "true")));
@@ -209,7 +209,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A4_AdfurikunAdsRegisteredPlacedAndAnswered()
+	public void AdfurikunAdsRegisteredPlacedAndAnswered()
 	{
 		World.New();
 		var log = Build("AdfurikunUtility", "bannerAd", "[{\"androidAppID\":\"banner-1\",\"position\":\"BOTTOM\",\"visible\":true}]");
@@ -230,7 +230,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A4_AdfurikunWallAndInterstitialResultsReachTheirOwnAd()
+	public void AdfurikunWallAndInterstitialResultsReachTheirOwnAd()
 	{
 		World.New();
 		var utility = AdfurikunUtility.SharedInstance;
@@ -262,7 +262,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A5_MicrosoftBannerShowsHidesAndLogsErrorsNextUpdate()
+	public void MicrosoftBannerShowsHidesAndLogsErrorsNextUpdate()
 	{
 		World.New();
 		GameObject go = null;
@@ -283,7 +283,7 @@ public class AdsTests
 	[InlineData("TestCaseAdfurikun", "send AdfurikunUtility IntersAdClose 0", "OnReadied!|OnOpened!|showIntersAd(android.app.Activity, 0)|showBannerAd(android.app.Activity, 0)|OnClosed!")]
 	[InlineData("ApplipromotionSample", "gui Show Wall", "APUnityPlugin: initialized|APUnityPlugin: app-promotion wall shown")]
 	[InlineData("UseExample", "gui Show Rate pop up;gui Show leadeboard", "IOSNative rate popup: Your title / Your Message [Okay] [Later] [No]|GameCenterManager: leaderboards shown")]
-	public void A6_AdTestScenes(string scene, string commands, string expected)
+	public void AdTestScenes(string scene, string commands, string expected)
 	{
 		World.New();
 		var log = Build(scene) + World.Run(commands.Split(';'));
@@ -296,7 +296,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A7_RemoteSwitchAnswersStatus()
+	public void RemoteSwitchAnswersStatus()
 	{
 		World.New();
 		var wall = ComponentScene.Build("RemoteAdVisibleChecker", Out.Fields("appName", "TapGame")).GetComponent<RemoteAdVisibleChecker>();

@@ -9,7 +9,7 @@ using LightGameFramework.IMobileAds;
 using UnityEngine;
 using Xunit;
 
-/// <summary>What the game printed while an action ran, and the app's process-wide caches emptied as at a new app start.</summary>
+/// <summary>Small helpers: how often a text holds a part, a private field, and name, value pairs as fields.</summary>
 static class Out
 {
 	public static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
@@ -35,7 +35,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F1_SplashMenuPlayPauseResultsQuit()
+	public void SplashMenuPlayPauseResultsQuit()
 	{
 		World.New();
 		FrameworkScene.Build();
@@ -63,7 +63,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F2_AchievementsRaiseEventsAndReloadFromPlayerPrefs()
+	public void AchievementsRaiseEventsAndReloadFromPlayerPrefs()
 	{
 		World.New();
 		var events = new List<string>();
@@ -100,7 +100,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F2_AchievementLookupsAndProgressRules()
+	public void AchievementLookupsAndProgressRules()
 	{
 		World.New();
 		var first = new LightGameBooleanAchievement("x", false, "m", "s");
@@ -123,7 +123,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F3_AchievementsSelfTestPasses()
+	public void AchievementsSelfTestPasses()
 	{
 		World.New();
 		var log = World.Log(() => ComponentScene.Build("LightGameAchievementsTest", Out.Fields()));
@@ -132,7 +132,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F4_GameSignsInUnlocksOnceAndReportsScores()
+	public void GameSignsInUnlocksOnceAndReportsScores()
 	{
 		World.New();
 		FrameworkScene.Build();
@@ -145,7 +145,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F4_NothingReportedBeforeSignInAndRelockReportsAgain()
+	public void NothingReportedBeforeSignInAndRelockReportsAgain()
 	{
 		World.New();
 		var results = new List<bool>();
@@ -169,7 +169,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F5_GameKeepsBestScoreAndRanksEachResult()
+	public void GameKeepsBestScoreAndRanksEachResult()
 	{
 		World.New();
 		FrameworkScene.Build();
@@ -185,7 +185,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F5_StoredUserIsLoaded()
+	public void StoredUserIsLoaded()
 	{
 		World.New();
 		PlayerPrefs.SetString("LocalUsersName", "Ann");
@@ -210,7 +210,7 @@ public class FrameworkTests
 	static double Until(DateTime at) { return (at - DateTime.Now).TotalSeconds; }
 
 	[Fact]
-	public void F6_RemindersCancelledOnStartAndResumeScheduledOnPauseAndQuit()
+	public void RemindersCancelledOnStartAndResumeScheduledOnPauseAndQuit()
 	{
 		World.New();
 		FrameworkScene.Build();
@@ -244,7 +244,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F6_NotificationTimesMoveToTheNextOptimalHour()
+	public void NotificationTimesMoveToTheNextOptimalHour()
 	{
 		World.New();
 		var tomorrow = DateTime.Today.AddDays(1);
@@ -264,7 +264,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F7_RatePopupAfterTheSecondResult()
+	public void RatePopupAfterTheSecondResult()
 	{
 		World.New();
 		FrameworkScene.Build();
@@ -290,7 +290,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F7_ReminderDelayFollowsTheLastAnswer()
+	public void ReminderDelayFollowsTheLastAnswer()
 	{
 		World.New();
 		var reminder = ComponentScene.Build("LightGameReviewReminder", Out.Fields("initialDelay", "2", "remindDelay", "3", "neverAgainDelay", "4"));
@@ -311,7 +311,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F8_SystemLanguageLocalizesTextsAndAtlas()
+	public void SystemLanguageLocalizesTextsAndAtlas()
 	{
 		var culture = CultureInfo.CurrentUICulture;
 		try
@@ -339,7 +339,7 @@ public class FrameworkTests
 	[Theory]
 	[InlineData("en-US", "Japanese", "English", "Japanese")]
 	[InlineData("", "Unknown", "Japanese", "Japanese")]
-	public void F8_LanguageForcedSystemOrDefault(string system, string forced, string fallback, string expected)
+	public void LanguageForcedSystemOrDefault(string system, string forced, string fallback, string expected)
 	{
 		var culture = CultureInfo.CurrentUICulture;
 		try
@@ -358,7 +358,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F9_HatUnlocksAfterTenTaps()
+	public void HatUnlocksAfterTenTaps()
 	{
 		World.New();
 		FrameworkScene.Build();
@@ -370,7 +370,7 @@ public class FrameworkTests
 	}
 
 	[Fact] // a post's success, and a failure as the service reports it back, each shown in its message dialog
-	public void F10_SharingFromResultsShowsTheOutcome()
+	public void SharingFromResultsShowsTheOutcome()
 	{
 		World.New();
 		FrameworkScene.Build();
@@ -389,7 +389,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F11_IMobileAdsRegisterStartAndShow()
+	public void IMobileAdsRegisterStartAndShow()
 	{
 		World.New();
 		var log = World.Log(FrameworkScene.Build) + World.Run("frames 1");
@@ -408,7 +408,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void F11_SdkMessagesRoutedBySpotId()
+	public void SdkMessagesRoutedBySpotId()
 	{
 		World.New();
 		FrameworkScene.Build();

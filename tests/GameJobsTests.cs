@@ -3,14 +3,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of the main game scene (JOBS.md G1–G26), driven as the example drives it.</summary>
+/// <summary>One test a job of the main game scene, driven as the example drives it.</summary>
 public class GameJobsTests
 {
 	const string Bubble = "UIRoot/Home(Clone)/Stage/Fukidashi/Label";
 	const string Gyaru3 = "\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":3}}";
 
-	[Fact] // G1: about 4 s of loading screen, then the tutorial from its start on a new save
-	public void G1_LoadingThenTutorialStory()
+	[Fact] // about 4 s of loading screen, then the tutorial from its start on a new save
+	public void LoadingThenTutorialStory()
 	{
 		Game.Start();
 		var s = World.Run("wait 3.9", "screen");
@@ -22,8 +22,8 @@ public class GameJobsTests
 		Assert.DoesNotContain("Loading(Clone)", s);
 	}
 
-	[Fact] // G2: story, 15 taps, buy a gyaru, complete; each step saved
-	public void G2_TutorialToComplete()
+	[Fact] // story, 15 taps, buy a gyaru, complete; each step saved
+	public void TutorialToComplete()
 	{
 		Game.Start();
 		World.Run("wait 17", "click", "wait 1");
@@ -46,8 +46,8 @@ public class GameJobsTests
 		Assert.Equal("Complete", Game.Saved["tutorial_state"]);
 	}
 
-	[Fact] // G3: a tap eats: kcal, eating count, "+N kcal" text, Eat pose then back, a plate
-	public void G3_TapHeroEats()
+	[Fact] // a tap eats: kcal, eating count, "+N kcal" text, Eat pose then back, a plate
+	public void TapHeroEats()
 	{
 		Game.Home();
 		var s = World.Run("click Hero", "screen");
@@ -61,8 +61,8 @@ public class GameJobsTests
 		Assert.Equal(1, Game.Get<StatsData>().maxPlateCount);
 	}
 
-	[Fact] // G4: a burst of 40 taps gives 37 plates: a serifus1 line and the max plate count
-	public void G4_BurstOfTapsSpeaks()
+	[Fact] // a burst of 40 taps gives 37 plates: a serifus1 line and the max plate count
+	public void BurstOfTapsSpeaks()
 	{
 		Game.Home();
 		for (int i = 0; i < 40; i++) World.Run("click Hero", "frames 3");
@@ -73,8 +73,8 @@ public class GameJobsTests
 		Assert.Contains("MaxPlateCount/Value: 37枚", World.Run("send Fukidashi OnCloseClick", "send Screens ChangeState Stats", "screen"));
 	}
 
-	[Fact] // G5: each second kcal grows by the customers' KPS, shown in the header
-	public void G5_PassiveIncome()
+	[Fact] // each second kcal grows by the customers' KPS, shown in the header
+	public void PassiveIncome()
 	{
 		Game.Home(Gyaru3);
 		Assert.Equal(3, Game.Payout());
@@ -83,8 +83,8 @@ public class GameJobsTests
 		Assert.Contains("Header/Kcal: " + Game.Kcal + " kcal", s);
 	}
 
-	[Fact] // G6: buying gyarus spends their cost, counts them, seats them and names the room
-	public void G6_BuyCustomers()
+	[Fact] // buying gyarus spends their cost, counts them, seats them and names the room
+	public void BuyCustomers()
 	{
 		Game.Home("\"kcal\":\"100\"");
 		long total = long.Parse(Game.Get<KcalData>().totalKcal.ToString());
@@ -100,8 +100,8 @@ public class GameJobsTests
 		Assert.Equal(3L, Game.SavedAt("peoples", "gyaru", "count"));
 	}
 
-	[Fact] // G7: a locked customer shows ??? and refuses to be bought until its requirement is met
-	public void G7_LockedCustomer()
+	[Fact] // a locked customer shows ??? and refuses to be bought until its requirement is met
+	public void LockedCustomer()
 	{
 		Game.Home("\"kcal\":\"400\"");
 		var s = World.Run("send Room(Clone)#3 OnAddClick", "send PeopleDialog(Clone) OnBuyClick", "screen");
@@ -115,8 +115,8 @@ public class GameJobsTests
 		Assert.Contains("PeopleDialog(Clone)/BuyButton [state Unlocked]", World.Run("frames 1", "screen"));
 	}
 
-	[Fact] // G8: buying the second hero level from its tile: cost spent, tiles change, tap yields more
-	public void G8_BuyUpgrade()
+	[Fact] // buying the second hero level from its tile: cost spent, tiles change, tap yields more
+	public void BuyUpgrade()
 	{
 		Game.Home("\"kcal\":\"600\"");
 		World.Run("send Screens ChangeState Upgrades");
@@ -133,8 +133,8 @@ public class GameJobsTests
 		Assert.Contains("Button: 食べる (+5 kcal)", World.Run("gui"));
 	}
 
-	[Fact] // G9: quit and launch again: kcal, counts, upgrades, tutorial state and first login are back
-	public void G9_SaveAndLoad()
+	[Fact] // quit and launch again: kcal, counts, upgrades, tutorial state and first login are back
+	public void SaveAndLoad()
 	{
 		Game.Home("\"kcal\":\"700\"");
 		Assert.True(Game.Get<Upgrades>().GetUpgrade("hero_2").Buy());
@@ -152,8 +152,8 @@ public class GameJobsTests
 		Assert.Equal("Complete", Game.State("Tutorial"));
 	}
 
-	[Fact] // G10: with 10 KPS, launched 1000 s after the last logout: kcal += 10 x 1000 x 3 %; paused, 2000 s away, resumed: += 600
-	public void G10_OfflineIncome()
+	[Fact] // with 10 KPS, launched 1000 s after the last logout: kcal += 10 x 1000 x 3 %; paused, 2000 s away, resumed: += 600
+	public void OfflineIncome()
 	{
 		Game.Start("{" + Game.Done + ",\"logout\":" + Game.Ago(1000) + ",\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":10}}}");
 		Assert.Equal(300, Game.Kcal);
@@ -165,8 +165,8 @@ public class GameJobsTests
 		Assert.InRange(Game.Get<BGSimulator>().result.elapsed.TotalSeconds, 2000, 2002);
 	}
 
-	[Fact] // G11: the scheduler brings a lunchbox; a tap on it (seeded roll: 300 s of income, video only) opens the video dialog
-	public void G11_Lunchbox()
+	[Fact] // the scheduler brings a lunchbox; a tap on it (seeded roll: 300 s of income, video only) opens the video dialog
+	public void Lunchbox()
 	{
 		Game.Home("\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":10}}");
 		var box = Game.LunchboxObject();
@@ -183,8 +183,8 @@ public class GameJobsTests
 		Assert.Equal(before, Game.Kcal);
 	}
 
-	[Fact] // G12: with videos always on, watch the video through Tapjoy, then receive the bonus shown
-	public void G12_LunchboxVideo()
+	[Fact] // with videos always on, watch the video through Tapjoy, then receive the bonus shown
+	public void LunchboxVideo()
 	{
 		Game.Home("\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":10}}");
 		World.Run("gui 動画広告を常に表示する");
@@ -203,8 +203,8 @@ public class GameJobsTests
 		Assert.Equal(bonus, Game.Format(Game.Kcal - before) + "kcal");
 	}
 
-	[Fact] // G13: the bowl pulses, bursts into 60 particles and rains 80 fast foods
-	public void G13_Donburi()
+	[Fact] // the bowl pulses, bursts into 60 particles and rains 80 fast foods
+	public void Donburi()
 	{
 		Game.Home();
 		var bowl = EngineHost.Find("Donburi");
@@ -220,8 +220,8 @@ public class GameJobsTests
 		Assert.Equal(80, EngineHost.Find("RainingFoods").GetComponent<RainingFoods>().foods.Count(f => f.speed >= 320));
 	}
 
-	[Fact] // G14: foods drop 10 a second with the owned customers' sprites, fall, leave the screen, get eaten
-	public void G14_RainingFoods()
+	[Fact] // foods drop 10 a second with the owned customers' sprites, fall, leave the screen, get eaten
+	public void RainingFoods()
 	{
 		Game.Home("\"peoples\":{\"gyaru\":{\"id\":\"gyaru\",\"count\":30},\"salaryman\":{\"id\":\"salaryman\",\"count\":1}}");
 		var foods = EngineHost.Find("RainingFoods").GetComponent<RainingFoods>();
@@ -244,8 +244,8 @@ public class GameJobsTests
 		Assert.DoesNotContain(low, foods.foods);
 	}
 
-	[Fact] // G15: after the tutorial the hero says the server's line of the day, with share buttons
-	public void G15_DailyMessage()
+	[Fact] // after the tutorial the hero says the server's line of the day, with share buttons
+	public void DailyMessage()
 	{
 		Game.Home();
 		var s = World.Run("wait 1.5", "screen");
@@ -257,8 +257,8 @@ public class GameJobsTests
 		Assert.Equal(1f, Game.Find<UISprite>("UIRoot/Home(Clone)/Stage/Fukidashi/CloseButton").alpha);
 	}
 
-	[Fact] // G16: sharing the bubble on Twitter posts it and boosts income x5 for 60 s; Facebook and LINE post
-	public void G16_ShareSpeech()
+	[Fact] // sharing the bubble on Twitter posts it and boosts income x5 for 60 s; Facebook and LINE post
+	public void ShareSpeech()
 	{
 		Game.Home(Gyaru3);
 		var s = World.Run("wait 1.5", "send Fukidashi OnTwitterClick", "screen");
@@ -272,8 +272,8 @@ public class GameJobsTests
 		Assert.Contains("Application.OpenURL: http://line.me/R/msg/text/?", s);
 	}
 
-	[Fact] // G17: the bubble types its text out, a click shows it all, close hides it and the pose returns
-	public void G17_SpeechBubbleTyping()
+	[Fact] // the bubble types its text out, a click shows it all, close hides it and the pose returns
+	public void SpeechBubbleTyping()
 	{
 		const string full = "俺をタップするとカロリーが増えるぞ！\nまずは15回タップしてみるんだ！";
 		Game.Start("{\"tutorial_state\":\"TapHero\"}");
@@ -293,8 +293,8 @@ public class GameJobsTests
 		Assert.Equal("はい\n", Game.Text(Bubble));
 	}
 
-	[Fact] // G18: the statistics screen shows total, highest, days played, eating count and max plates
-	public void G18_Stats()
+	[Fact] // the statistics screen shows total, highest, days played, eating count and max plates
+	public void Stats()
 	{
 		Game.Home("\"kcal\":\"5\",\"total_kcal\":\"123456\",\"highest_kcal\":\"2000000\",\"first_login\":" + Game.Ago(3 * 86400 + 3600) + ",\"eating_count\":42,\"max_plate_count\":37");
 		var s = World.Run("send Screens ChangeState Stats", "frames 1", "screen");
@@ -305,8 +305,8 @@ public class GameJobsTests
 		Assert.Contains("MaxPlateCount/Value: 37枚", s);
 	}
 
-	[Fact] // G19: a resume shows an interstitial; once an obasan is bought, a review request instead
-	public void G19_PopupOnResume()
+	[Fact] // a resume shows an interstitial; once an obasan is bought, a review request instead
+	public void PopupOnResume()
 	{
 		Game.Home("\"kcal\":\"2000\"");
 		var s = World.Run("pause", "resume", "frames 2");
@@ -320,8 +320,8 @@ public class GameJobsTests
 		Assert.True(Game.Find<ShowPopupOnReboot>("ShowPopupOnReboot").isPopupShown);
 	}
 
-	[Fact] // G20: answering Rated opens the store page and remembers the answer for this version
-	public void G20_ReviewRated()
+	[Fact] // answering Rated opens the store page and remembers the answer for this version
+	public void ReviewRated()
 	{
 		Assert.Contains("AndroidRateUsPopUp: レビューのお願い / ", Game.Home("\"peoples\":{\"obasan\":{\"id\":\"obasan\",\"count\":1}}"));
 		var s = World.Run("send AndroidRateUsPopUp OnRatePopUpCallBack RATED");
@@ -331,8 +331,8 @@ public class GameJobsTests
 		Assert.Null(EngineHost.Find("AndroidRateUsPopUp"));
 	}
 
-	[Fact] // G21: on iPhone the options flag comes from the server's row for the app's version (on for 1.0, off for 0.9); elsewhere it is on without asking
-	public void G21_RemoteOptions()
+	[Fact] // on iPhone the options flag comes from the server's row for the app's version (on for 1.0, off for 0.9); elsewhere it is on without asking
+	public void RemoteOptions()
 	{
 		int from = World.serverLog.ToString().Length;
 		Game.Start(null, "IPhonePlayer");
@@ -360,8 +360,8 @@ public class GameJobsTests
 		}
 	}
 
-	[Fact] // G22: the debug window: kcal readout, add kcal, eat, buy people, free upgrade, stats, hidden, video toggle
-	public void G22_DebugWindow()
+	[Fact] // the debug window: kcal readout, add kcal, eat, buy people, free upgrade, stats, hidden, video toggle
+	public void DebugWindow()
 	{
 		Game.Home(Gyaru3);
 		var s = World.Run("gui");
@@ -386,8 +386,8 @@ public class GameJobsTests
 		Assert.Contains("Toggle [x]: 動画広告を常に表示する", World.Run("frames 1", "gui"));
 	}
 
-	[Fact] // G23: the other-apps button shows the promotion wall and skips the next reboot popup once
-	public void G23_OtherAppsButton()
+	[Fact] // the other-apps button shows the promotion wall and skips the next reboot popup once
+	public void OtherAppsButton()
 	{
 		Game.Home();
 		Assert.Contains("APUnityPlugin: app-promotion wall shown", World.Run("click OtherAppsButton"));
@@ -395,8 +395,8 @@ public class GameJobsTests
 		Assert.Contains("show interstitial", World.Run("pause", "resume", "frames 2"));
 	}
 
-	[Fact] // G24: the nend icon is shown on Home only
-	public void G24_HomeAdIcon()
+	[Fact] // the nend icon is shown on Home only
+	public void HomeAdIcon()
 	{
 		Assert.Contains("NendAdIcon NendAdIcon shown", Game.Home());
 		Assert.Contains("NendAdIcon NendAdIcon hidden", World.Run("send Screens ChangeState Upgrades"));
@@ -404,8 +404,8 @@ public class GameJobsTests
 		Assert.Contains("NendAdIcon NendAdIcon shown", World.Run("send Screens ChangeState Home"));
 	}
 
-	[Fact] // G25: the scene's small components do what their code says
-	public void G25_SmallComponents()
+	[Fact] // the scene's small components do what their code says
+	public void SmallComponents()
 	{
 		Game.Start();
 		var tips = Game.Text("UIRoot/Loading(Clone)/Tips");
@@ -451,8 +451,8 @@ public class GameJobsTests
 		Assert.True(ComponentScene.Build("DisableBeforeDate", Out.Fields("ignoreOnIOS", "true", "enableYear", "2999", "enableMonth", "1", "enableDay", "1")).activeSelf);
 	}
 
-	[Fact] // G26: analytics hits go through the analytics stand-in
-	public void G26_Analytics()
+	[Fact] // analytics hits go through the analytics stand-in
+	public void Analytics()
 	{
 		Game.Start();
 		var s = World.Run("send GA TrackAppview Home");

@@ -10,7 +10,7 @@ using Xunit;
 public class UtilityTests
 {
 	[Fact]
-	public void U1_ActionFromAnotherThreadRunsOnTheMainThreadNextUpdate()
+	public void ActionFromAnotherThreadRunsOnTheMainThreadNextUpdate()
 	{
 		World.New();
 		UnityThread.Initialize();
@@ -22,7 +22,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U1_HighPriorityAllAtOnceLowPriorityOneAFrameWhenNoHighRan()
+	public void HighPriorityAllAtOnceLowPriorityOneAFrameWhenNoHighRan()
 	{
 		World.New();
 		UnityThread.Initialize();
@@ -42,7 +42,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U2_PoolReusesFirstInFirstOutAndGrows()
+	public void PoolReusesFirstInFirstOutAndGrows()
 	{
 		World.New();
 		var go = new GameObject("Pool");
@@ -71,7 +71,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U3_SingletonsFoundCreatedOrRefused()
+	public void SingletonsFoundCreatedOrRefused()
 	{
 		World.New();
 		var own = new GameObject("Own").AddComponent<LightGameUnlockableItemController>();
@@ -87,7 +87,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U4_PhoneByLayoutAndDiagonal()
+	public void PhoneByLayoutAndDiagonal()
 	{
 		World.New();
 		bool tablet;
@@ -97,7 +97,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U5_NumberFormats()
+	public void NumberFormats()
 	{
 		Assert.Equal("1,234,567", new BigInteger(1234567).FormatToString());
 		Assert.Equal("123万4567", new BigInteger(1234567).FormatToJapaneseString());
@@ -106,7 +106,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U5_FormattingAndMultiplicationEdges()
+	public void FormattingAndMultiplicationEdges()
 	{
 		Assert.Equal("-1,234,567", new BigInteger(-1234567).FormatToString());
 		Assert.Equal("123,456", new BigInteger(123456).FormatToString());
@@ -122,7 +122,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U6_PackageBytesReachTheGameServer()
+	public void PackageBytesReachTheGameServer()
 	{
 		World.New();
 		int before = World.serverLog.ToString().Length;
@@ -131,7 +131,7 @@ public class UtilityTests
 	}
 
 	[Fact]
-	public void U7_ServicesFoundByTypeAndRemovedOnDestroy()
+	public void ServicesFoundByTypeAndRemovedOnDestroy()
 	{
 		World.New();
 		var main = new GameObject("Main");
