@@ -18,8 +18,7 @@ public class AdBannerWithCoords : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		AdSettingsCase settingCase = AdSettings.SharedInstance.GetCase(adName);
-		Banner = AdFactory.CreateBannerWithCoords(settingCase == null ? new AdDef() : settingCase.ToAdDef(), size, x, y);
+		Banner = AdFactory.CreateBannerWithCoords(AdSettings.SharedInstance.GetAdDef(adName), size, x, y);
 		// When false, the banner stays hidden until Banner.Show is called.
 		if (showAutomatically)
 		{

@@ -18,9 +18,8 @@ public class AdBannerWithGravity : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
-		AdSettingsCase settingCase = AdSettings.SharedInstance.GetCase(adName);
 		// Created in Awake so Ad exists before OnEnable, which follows Awake on an active object.
-		Ad = AdFactory.CreateBannerWithGravity(settingCase == null ? new AdDef() : settingCase.ToAdDef(), size, position);
+		Ad = AdFactory.CreateBannerWithGravity(AdSettings.SharedInstance.GetAdDef(adName), size, position);
 	}
 
 	private void OnEnable()

@@ -13,9 +13,8 @@ public class AdInterstitial : MonoBehaviour
 
 	private void OnEnable()
 	{
-		AdSettingsCase settingCase = AdSettings.SharedInstance.GetCase(adName);
 		// A new ad is created on every enable; automateDisplay is passed for both factory flags.
-		Ad = AdFactory.CreateInterstitial(settingCase == null ? new AdDef() : settingCase.ToAdDef(), automateDisplay, automateDisplay);
+		Ad = AdFactory.CreateInterstitial(AdSettings.SharedInstance.GetAdDef(adName), automateDisplay, automateDisplay);
 	}
 	private void OnDisable()
 	{

@@ -30,6 +30,14 @@ public class AdSettings : SingletonMonoBehaviour<AdSettings>
 		(a.parts.Length == 2 && a.parts[0] == platformString && a.parts[1] == Application.systemLanguage.ToString())
 		).Select(a => a.c).FirstOrDefault();
 	}
+	/// <summary>
+	/// The AdDef of GetCase's row, or an empty one (network None) where no row matches.
+	/// </summary>
+	public AdDef GetAdDef(string adName)
+	{
+		var settingCase = GetCase(adName);
+		return settingCase == null ? new AdDef() : settingCase.ToAdDef();
+	}
 
 	void Awake()
 	{
